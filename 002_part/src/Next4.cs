@@ -1,0 +1,21 @@
+/*
+ * Clicking this object's collider loads Scene7 in place of the current scene.
+ */
+using UnityEngine;
+
+public class Next4 : MonoBehaviour {
+
+    // Use this for initialization
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+    void OnMouseDown()
+    {
+        Application.LoadLevel("Scene7");
+    }
+}
