@@ -2,6 +2,7 @@ using UnityEngine;
 [RequireComponent (typeof (Rigidbody))]
 [RequireComponent (typeof (CameraFreeMovement))]
 [RequireComponent (typeof (ColourPicker))]
+[RequireComponent (typeof (ModeToolbar))]
 [AddComponentMenu ("Virtual Painter/Paint")]
 [System.Serializable]
 public class Paint : MonoBehaviour {
