@@ -53,6 +53,24 @@ static class Scene
         return a;
     }
 
+    /// <summary>An object with clips "idle", "act" and "shot" and an Animation_Controller over them.</summary>
+    public static Animation_Controller Controller(string name)
+    {
+        var go = new GameObject(name);
+        Clips(go, "idle", "act", "shot");
+        var ac = go.AddComponent<Animation_Controller>();
+        ac.Animations = new[] { "idle", "act", "shot" };
+        return ac;
+    }
+
+    /// <summary>Paints the screen image with a colour that tells each pixel's position.</summary>
+    public static void PaintScreen()
+    {
+        Texture2D screen = Host.ScreenImage;
+        for (int y = 0; y < screen.height; y++)
+            for (int x = 0; x < screen.width; x++) screen.SetPixel(x, y, new Color((x % 256) / 255f, (y % 256) / 255f, (x / 256 + y / 256 * 5) / 255f));
+    }
+
     public static void Run(float seconds)
     {
         for (float t = 0; t < seconds - 1e-4f; t += 1 / 60f) Host.Frame();

@@ -99,6 +99,7 @@ public class Eraser : MonoBehaviour {
 	
 	
 	void End(){
+		pixeQty = 0;
 		for(int x=0;x<pic_pixeX_lenght;x++){
 			
 			for(int y=0;y<pic_pixey_lenght;y++){
