@@ -16,6 +16,7 @@ static class Scene
         CameraFreeMovement.rotate = false;
         CameraFreeMovement.paint = true;
         Player.b_Hit = false;
+        Random.seed = 1;
         var cam = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         cam.transform.position = new Vector3(0, 0, -10);
         return cam.camera;
@@ -91,6 +92,11 @@ static class Scene
     public static void ClickGui(float x, float y) { Click(x, Screen.height - y); }
 
     public static void Tap(GameObject target) { Point(target.transform.position); Hold(true); Host.Frame(); Hold(false); Host.Frame(); }
+
+    public static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
+    {
+        Assert.True(Vector3.Distance(expected, actual) <= tolerance, expected + " != " + actual);
+    }
 
     public static bool Logged(string text) { return Host.Log.Any(l => l.Contains(text)); }
 }
