@@ -30,6 +30,13 @@ static class Scene
         return go;
     }
 
+    public static GameObject Trigger(string name, Vector3 position)
+    {
+        GameObject go = Box(name, position);
+        go.collider.isTrigger = true;
+        return go;
+    }
+
     public static Texture2D Texture(int size, Color color)
     {
         var t = new Texture2D(size, size);
