@@ -204,4 +204,164 @@ public class WalkTests
         Assert.All(play.G_Butterfly, b => Assert.False(b.activeSelf));
         Assert.True(Vector3.Distance(play.G_Butterfly[0].transform.position, tree.transform.position) < 3);
     }
+
+    [Theory]
+    [InlineData(typeof(move17))]
+    [InlineData(typeof(move17_2))]
+    [InlineData(typeof(move18))]
+    public void B20_TerrainClickWalksPlayerAndStartsChaseUntilTrage(System.Type chaser)
+    {
+        Scene.New();
+        GameObject ground = Scene.Box("Terrain", new Vector3(0, -2, 0));
+        ground.tag = "Terrain";
+        ground.transform.localScale = new Vector3(40, 1, 40);
+        var click = new GameObject("mouse_move").AddComponent<mouse_move>();
+        click.player = Scene.Box("player", new Vector3(-5, 3, -5)).transform;
+        GameObject leader = Scene.Box("leader", new Vector3(-5, 0, 0));
+        dynamic chase = leader.AddComponent(chaser);
+        click.hiddenObj = leader;
+        GameObject trage = Scene.Trigger("trage", new Vector3(5, 0, 0));
+        chase.trage = trage.transform;
+        chase.BoyTrage = trage.transform;
+        chase.speed = 20f;
+        chase.bf = false;
+        chase.TreeGameObject = new GameObject("tree");
+        chase.ButterflyGameObject = new GameObject("butterfly");
+        new GameObject("butterfly_low").transform.parent = chase.ButterflyGameObject.transform;
+        chase.Boy = new GameObject("Boy");
+        chase.BoyAnimation = Scene.Controller("BoyAnimation").gameObject;
+        chase.net1 = new GameObject("net1");
+        chase.net2 = new GameObject("net2");
+        chase.Particle = new GameObject("Particle");
+        Host.Frame();
+        Scene.Point(new Vector3(0, -1.5f, 0));
+        Scene.Hold(true);
+        Host.Frame();
+        Scene.Hold(false);
+        Assert.True(chase.bf);
+        Assert.True(chase.net2.activeSelf && !chase.TreeGameObject.activeSelf);
+        Assert.True(chase.BoyAnimation.animation.IsPlaying("act"));
+        for (int i = 0; i < 180 && chase.bf; i++) Host.Frame();
+        Assert.True(chase.Particle.activeSelf && chase.net1.activeSelf && !chase.net2.activeSelf);
+        Scene.Run(1.1f);
+        Scene.Near(new Vector3(0, 3, -0.1f), click.player.position, 0.2f);
+        Assert.True(chase.TreeGameObject.activeSelf && !chase.ButterflyGameObject.activeSelf && !chase.Particle.activeSelf);
+    }
+
+    [Fact]
+    public void B20_HoveringButterfliesStayNearTheirPoints()
+    {
+        Scene.New();
+        var h173 = new GameObject("b173").AddComponent<move173>();
+        h173.trage = new GameObject("trage").transform;
+        h173.trage.position = new Vector3(0, 0, 10);
+        var h183 = new GameObject("b183").AddComponent<move183>();
+        h183.po1 = new GameObject("po1");
+        h183.po2 = new GameObject("po2");
+        h183.po1.transform.position = new Vector3(3, 0, 0);
+        Scene.Run(3);
+        Assert.InRange(h173.transform.position.magnitude, 0.001f, 1.5f);
+        Assert.True(Vector3.Dot(h173.transform.forward, (h173.trage.position - h173.transform.position).normalized) > 0.999f);
+        Assert.True(Vector3.Distance(h183.transform.position, h183.po1.transform.position) < 2.5f);
+    }
+
+    [Fact]
+    public void B21_BoyTapPlaysBoyAndNet()
+    {
+        Scene.New();
+        GameObject boy = Actor("Boy_P19", Vector3.zero, "wave");
+        var p = boy.AddComponent<player18>();
+        p.T_Net = Actor("item_net_low_P19", Vector3.right * 30, "swing").transform;
+        Host.Frame();
+        Scene.Tap(p.T_Net.gameObject);
+        Assert.False(boy.animation.isPlaying);
+        Scene.Tap(boy);
+        Assert.True(boy.animation.isPlaying && p.T_Net.animation.isPlaying);
+    }
+
+    [Fact]
+    public void B24_HouseTapWalksFamilyAndRestartPutsThemBack()
+    {
+        Scene.New();
+        var manager = new GameObject("manager").AddComponent<objectmove25>();
+        manager.home = Actor("house_P25", new Vector3(0, 4, 0), "Take 001", "Take 002");
+        Transform[] points = { Scene.Trigger("point", new Vector3(3, -2, 0)).transform, Scene.Trigger("point", new Vector3(12, -2, 0)).transform };
+        foreach (Transform t in points) t.localScale = new Vector3(1, 10, 1);
+        GameObject[] family = new[] { "ch_mom_P25", "ch_son_P25", "ch_heropos_P25", "ch_daughter_P25" }
+            .Select((n, i) => Actor(n, new Vector3(0, -i - 1, 0), "Run", "run", "idel")).ToArray();
+        foreach (GameObject g in family)
+        {
+            var walker = g.AddComponent<move_sence25>();
+            walker.AM_player = g;
+            walker.T_Point = points;
+            walker.T_Point_Name = "point";
+            walker.over_Num = 2;
+            walker.Manger_object = manager.gameObject;
+        }
+        manager.mon = family[0]; manager.son = family[1]; manager.hero = family[2]; manager.daughter = family[3];
+        Host.Frame();
+        Assert.True(family[0].animation.IsPlaying("idel"));
+        Scene.Tap(manager.home);
+        Assert.True(manager.home.animation.IsPlaying("Take 001"));
+        Scene.Run(0.25f);
+        Assert.True(family[2].animation.IsPlaying("Run") && family[0].animation.IsPlaying("run"));
+        Scene.Run(1);
+        Assert.All(family, g => Assert.True(g.animation.IsPlaying("idel") && g.transform.position.x > 10));
+        Assert.DoesNotContain("重新開始", Host.Gui);
+        Scene.Run(4);
+        Scene.ClickGui(40, 60);
+        Assert.All(family, g => Assert.Equal(0, g.transform.position.x, 3));
+        Assert.True(manager.home.animation.IsPlaying("Take 002"));
+        Assert.All(family, g => Assert.False(g.GetComponent<move_sence25>().b_Move));
+    }
+
+    [Fact]
+    public void B26_ChasesItsTargetsInALoop()
+    {
+        Scene.New();
+        var ai = new GameObject("AI").AddComponent<AI_Scene27>();
+        ai.target_Array = new[] { new GameObject("a").transform, new GameObject("b").transform };
+        ai.target_Array[0].position = new Vector3(0, 0, 5);
+        ai.target_Array[1].position = new Vector3(5, 0, 5);
+        ai.moveSpeed = 10;
+        ai.maxDistance = 0.45f;
+        var seen = new System.Collections.Generic.List<int> { 0 };
+        for (int i = 0; i < 300; i++)
+        {
+            Host.Frame();
+            if (seen.Last() != ai.target_nm) seen.Add(ai.target_nm);
+        }
+        Assert.True(seen.Count > 4);
+        Assert.Equal(new[] { 0, 1, 0, 1 }, seen.Take(4));
+    }
+
+    [Theory]
+    [InlineData(typeof(mouse_move2))]
+    [InlineData(typeof(mouse_move3))]
+    public void B27_BoyWalksToTreeAndButterfliesMoveToTheOther(System.Type type)
+    {
+        Scene.New();
+        dynamic mm = new GameObject("manager").AddComponent(type);
+        System.Func<string, float, GameObject> at = (n, x) => { var g = new GameObject(n); g.transform.position = new Vector3(x, 0, 0); return g; };
+        mm.po1 = at("po1", 30); mm.po2 = at("po2", -30); mm.bf_po1 = at("bf_po1", 30); mm.bf_po2 = at("bf_po2", -30);
+        mm.Boy = at("Boy", 0);
+        mm.butterfly = at("butterfly", 30);
+        mm.ButterflyGameObject = mm.butterfly;
+        new GameObject("butterfly_low").transform.parent = mm.butterfly.transform;
+        mm.BoyAnimation = Scene.Controller("BoyAnimation").gameObject;
+        mm.net1 = new GameObject("net1"); mm.net2 = new GameObject("net2");
+        mm.p1_tree = new GameObject("p1_tree"); mm.p2_tree = new GameObject("p2_tree");
+        mm.Particle1 = new GameObject("Particle1"); mm.Particle2 = new GameObject("Particle2");
+        for (int i = 0; i < 17; i++) Host.Frame();
+        Assert.True(mm.Particle1.activeSelf && mm.p1_tree.activeSelf);
+        Scene.Run(0.2f);
+        Assert.False(mm.p1_tree.activeSelf);
+        Assert.True(mm.net1.activeSelf && mm.butterfly.activeSelf);
+        Scene.Run(1);
+        Assert.True(mm.p2_tree.activeSelf && !mm.butterfly.activeSelf);
+        Scene.Click(10, 10);
+        Scene.Run(1.2f);
+        Assert.Equal(-30, ((GameObject)mm.Boy).transform.position.x, 3);
+        Assert.False(mm.p2_tree.activeSelf);
+    }
 }
