@@ -16,8 +16,10 @@ public class BoidController : MonoBehaviour
     public BoidFlocking prefab;
     public Transform target;
 
-    internal Vector3 flockCenter;
-    internal Vector3 flockVelocity;
+    [HideInInspector]
+    public Vector3 flockCenter;
+    [HideInInspector]
+    public Vector3 flockVelocity;
 
     private List<BoidFlocking> boids = new List<BoidFlocking>();
 

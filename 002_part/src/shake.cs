@@ -84,6 +84,7 @@ public class shake : MonoBehaviour {
 					tageNUM ++;
 					mtime = 0f;
 					rat =false;
+					Move = true;
 				}else{
 					Move = false;
 					rat = false;
