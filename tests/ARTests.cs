@@ -111,6 +111,11 @@ public class ARTests
             Assert.False(hero.activeSelf || heroPart.activeSelf || cloud.activeSelf);
             Assert.True(target.activeSelf);
         }
+        ImageTargetUIEventHandler.ExtendedTrackingIsEnabled = true;
+        target.GetComponent<ImageTargetBehaviour>().OnTrackerUpdate(TrackableBehaviour.Status.TRACKED);
+        ImageTargetUIEventHandler.ExtendedTrackingIsEnabled = false;
+        Assert.True(handler.isBeingTracked);
+        Assert.False(hero.activeSelf);
         Assert.True(Scene.Logged("Trackable page1 found"));
         Assert.True(Scene.Logged("Trackable page1 lost"));
     }

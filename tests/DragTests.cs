@@ -77,7 +77,12 @@ public class DragTests
         counter.show_model1 = models[0]; counter.show_model2 = models[1]; counter.show_model3 = models[2];
         counter.show_model4 = models[3]; counter.show_model5 = models[4];
         var mover = new GameObject("Mover").AddComponent<MoveObject_scene3>();
+        GameObject stranger = Scene.Box("stone", new Vector3(5, 0, 5));
         Host.Frame();
+        stranger.transform.position = Vector3.zero;
+        Host.Frame();
+        Assert.True(stranger != null && counter.NowNUM == 0);
+        stranger.SetActive(false);
         for (int n = 1; n <= 2; n++)
         {
             Transform[] pieces = container.GetComponentsInChildren<Transform>().Where(t => t.name == "butterfly(Clone)").ToArray();

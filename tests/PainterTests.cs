@@ -69,6 +69,22 @@ public class PainterTests
     }
 
     [Fact]
+    public void P1_StrokeAtBottomLeftEdgeSkipsColourAndTextureBlockErrs()
+    {
+        Page(Scene.Texture(128, Red));
+        paint.paintTexture = new[] { Scene.Texture(64, Red) };
+        ColourPicker.colour = Red;
+        Mode(2);
+        Mode(1);
+        Scene.Point(new Vector3(-3.9f, -3.9f, 0));
+        Scene.Hold(true);
+        Host.Frame();
+        Near(Color.white, canvas.GetPixel(1, 1));
+        Near(Color.white, canvas.GetPixel(4, 4));
+        Assert.True(Scene.Logged("Texture rectangle is out of bounds"));
+    }
+
+    [Fact]
     public void P2_TextureModeBlendsChosenPaintTexture()
     {
         Page();
