@@ -123,6 +123,7 @@ namespace UnityEngine
     {
         Color[] pixels;
         public TextureFormat format { get; private set; }
+        bool HasAlpha { get { return format != TextureFormat.RGB24 && format != TextureFormat.RGB565; } }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
@@ -167,8 +168,7 @@ namespace UnityEngine
         }
         Color Stored(Color c)
         {
-            bool alpha = format != TextureFormat.RGB24 && format != TextureFormat.RGB565;
-            return new Color(Mathf.Clamp01(c.r), Mathf.Clamp01(c.g), Mathf.Clamp01(c.b), alpha ? Mathf.Clamp01(c.a) : 1);
+            return new Color(Mathf.Clamp01(c.r), Mathf.Clamp01(c.g), Mathf.Clamp01(c.b), HasAlpha ? Mathf.Clamp01(c.a) : 1);
         }
         public void Apply() { }
 
@@ -187,7 +187,7 @@ namespace UnityEngine
 
         public byte[] EncodeToPNG()
         {
-            bool alpha = format != TextureFormat.RGB24 && format != TextureFormat.RGB565;
+            bool alpha = HasAlpha;
             int n = alpha ? 4 : 3;
             byte[] data = new byte[width * height * n];
             for (int y = 0; y < height; y++)

@@ -157,14 +157,16 @@ namespace UnityEngine
             foreach (Rigidbody r in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
                 r.Step(dt);
             Collider[] all = ActiveColliders().ToArray();
+            var min = new Vector3[all.Length];
+            var max = new Vector3[all.Length];
+            for (int i = 0; i < all.Length; i++) all[i].WorldBounds(out min[i], out max[i]);
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider a = all[i], b = all[j];
                     if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger)) continue;
-                    a.WorldBounds(out Vector3 amin, out Vector3 amax);
-                    b.WorldBounds(out Vector3 bmin, out Vector3 bmax);
+                    Vector3 amin = min[i], amax = max[i], bmin = min[j], bmax = max[j];
                     if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
