@@ -46,16 +46,17 @@ public class DragTests
     [InlineData(RuntimePlatform.LinuxPlayer, false)]
     public void B9_TouchPathOnIPhoneAndNothingOnUnlistedPlatform(RuntimePlatform platform, bool moves)
     {
-        Scene.New();
+        Scene.New().transform.position = new Vector3(0, 0, 10);
         Host.Platform = platform;
-        GameObject piece = Scene.Box("piece", new Vector3(0, 0, 20));
+        GameObject piece = Scene.Box("piece", new Vector3(-1, 0, 18));
         new GameObject("Mover").AddComponent<MoveObject>();
         Host.Frame();
-        Vector3 screen = Camera.main.WorldToScreenPoint(piece.transform.position), before = piece.transform.position;
-        Host.Touches.Add(new Touch { position = screen, phase = TouchPhase.Began });
+        Host.Touches.Add(new Touch { position = Camera.main.WorldToScreenPoint(piece.transform.position), phase = TouchPhase.Began });
         Scene.Hold(true);
         Host.Frame();
-        Assert.Equal(moves ? Toward(before, screen, 5) : before, piece.transform.position);
+        Host.Touches[0] = new Touch { position = Camera.main.WorldToScreenPoint(new Vector3(3, 0, 18)), phase = TouchPhase.Moved };
+        Host.Frame();
+        Scene.Near(moves ? new Vector3(3, 0, 18) : new Vector3(-1, 0, 18), piece.transform.position);
     }
 
     [Fact]
@@ -126,7 +127,7 @@ public class DragTests
     [Fact]
     public void B6_PuzzlePiecesInFrameShowShapesAndSecondRoundPlaysStatus()
     {
-        Scene.New();
+        Scene.New().transform.position = Vector3.zero;
         GameObject frame = Scene.Box("frame", new Vector3(0, 0, 5));
         frame.collider.isTrigger = true;
         var puzzle = frame.AddComponent<collder_scene4>();
@@ -143,17 +144,17 @@ public class DragTests
         puzzle.Animation_player = Scene.Controller("grandpa").gameObject;
         var mover = new GameObject("Mover").AddComponent<MoveObject_scene4>();
         Host.Frame();
-        Scene.Point(pieces[0].transform.position);
-        Scene.Hold(true);
-        Host.Frame();
-        Assert.Same(pieces[0], mover.HitGameObject);
-        Scene.Hold(false);
-        Host.Frame();
         for (int round = 0; round < 2; round++)
         {
             foreach (GameObject p in pieces)
             {
-                p.transform.position = frame.transform.position;
+                Scene.Point(p.transform.position);
+                Scene.Hold(true);
+                Host.Frame();
+                Assert.Same(p, mover.HitGameObject);
+                Scene.Point(frame.transform.position);
+                Host.Frame();
+                Scene.Hold(false);
                 Host.Frame();
                 Assert.False(p.activeSelf);
                 Assert.Equal(new Vector3(0, 2, 5) + (p == pieces[0] ? Vector3.left * 3 : Vector3.zero), p.transform.position);

@@ -68,16 +68,18 @@ public class MotionTests
         Assert.False(go.animation.isPlaying);
         Scene.Run(0.6f);
         string playing = bac.Animations.Single(n => go.animation.IsPlaying(n));
-        Assert.NotEqual("c", playing);
         Assert.InRange(go.animation[playing].speed, 0.1f, 1.5f);
         Assert.Equal(bac.AnimationSpeed, go.animation[playing].speed);
         for (int i = 0; i < 1200 && go.animation.isPlaying; i++) Host.Frame();
         Host.Frame();
         Assert.Equal(0, bac.Animations_Num);
+        var played = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 900; i++, Host.Frame()) played.UnionWith(bac.Animations.Where(n => go.animation.IsPlaying(n)));
+        Assert.Contains("c", played);
     }
 
     [Fact]
-    public void B31_WandersInsideBoxAndTurnsRoundOnceOnLeaving()
+    public void B31_WandersInsideBoxAndTurnsRoundOnceOnEachExit()
     {
         Scene.New();
         var fly = new GameObject("butterfly_P6").AddComponent<ButterflyRandomFly>();
@@ -96,6 +98,12 @@ public class MotionTests
         Host.Frame();
         Assert.Equal(Mathf.Repeat(heading + 180, 360), fly.transform.eulerAngles.y, 2);
         Assert.Single(Host.Log, "Q");
+        fly.transform.position = Vector3.zero;
+        Host.Frame();
+        fly.transform.position = new Vector3(6, 0, 0);
+        Host.Frame();
+        Assert.Equal(heading, fly.transform.eulerAngles.y, 2);
+        Assert.Equal(2, Host.Log.Count(l => l == "Q"));
         float turned = fly.transform.eulerAngles.y;
         Scene.Run(5.1f);
         Assert.NotEqual(turned, fly.transform.eulerAngles.y);
@@ -135,14 +143,14 @@ public class MotionTests
         var finger = new GameObject("touch").AddComponent<touch>();
         var loop = new GameObject("trage").AddComponent<trage>();
         loop.target_Array = new[] { ease.targetA.transform, ease.targetB.transform, face.ii };
-        Host.Touches.Add(new Touch { deltaPosition = new Vector2(512, 384), phase = TouchPhase.Began });
+        Host.Touches.Add(new Touch { position = new Vector2(512, 384), phase = TouchPhase.Began });
         Scene.Run(0.25f);
         Assert.Equal(0.5f, bob.transform.position.y, 3);
         Scene.Near(new Vector3(0, 2, 0), ease.transform.position, 0.01f);
         Assert.Equal(45, face.transform.eulerAngles.y, 2);
         face.SendMessage("trageobj", ease.targetB.transform);
         Assert.Equal(Vector3.zero, finger.transform.position);
-        Host.Touches[0] = new Touch { deltaPosition = new Vector2(512, 384), phase = TouchPhase.Moved };
+        Host.Touches[0] = new Touch { position = new Vector2(512, 384), deltaPosition = new Vector2(6, 4), phase = TouchPhase.Moved };
         Host.Lines.Clear();
         Scene.Run(0.25f);
         Scene.Near(new Vector3(0, 0, -5), finger.transform.position);

@@ -133,7 +133,7 @@ public class ScreenTests
         Scene.Hold(false);
         Host.Frame();
         Scene.ClickGui(50, 80);
-        Assert.Equal(59 * 59, eraser.pixeQty);
+        Assert.Equal(60 * 60, eraser.pixeQty);
         Assert.True(ac.animation.IsPlaying("act"));
     }
 

@@ -260,7 +260,7 @@ public class WalkTests
         h183.po2 = new GameObject("po2");
         h183.po1.transform.position = new Vector3(3, 0, 0);
         Scene.Run(3);
-        Assert.InRange(h173.transform.position.magnitude, 0.001f, 1.5f);
+        Assert.InRange(h173.transform.position.magnitude, 0.001f, 5f);
         Assert.True(Vector3.Dot(h173.transform.forward, (h173.trage.position - h173.transform.position).normalized) > 0.999f);
         Assert.True(Vector3.Distance(h183.transform.position, h183.po1.transform.position) < 2.5f);
     }

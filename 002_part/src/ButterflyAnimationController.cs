@@ -51,9 +51,7 @@ public class ButterflyAnimationController : MonoBehaviour {
 
     IEnumerator Lag()
     {
-        // The int overload excludes its maximum, so the index runs from 0 to Length-2; with four
-        // clips it is 0, 1 or 2.
-        Animations_Num = Random.Range(1, Animations.Length) - 1;
+        Animations_Num = Random.Range(0, Animations.Length);
         Animation_NM = Animations[Animations_Num];
         delayI = Random.Range(f_MinWaitTime, f_MaxWaitTime);
         yield return new WaitForSeconds(delayI);

@@ -1,7 +1,7 @@
 /*
- * Wanders the object across the x–z plane, always moving forward at f_Speed. On first leaving the
- * box it turns round. When f_Timer runs out, it takes a random heading, a new speed and a 3 to 5
- * second timer.
+ * Wanders the object across the x–z plane, always moving forward at f_Speed. Each time it leaves
+ * the box it turns round once. When f_Timer runs out, it takes a random heading, a new speed and a
+ * 3 to 5 second timer.
  */
 using UnityEngine;
 
@@ -39,6 +39,7 @@ public class ButterflyRandomFly : MonoBehaviour
         if ((transform.position.x < f_XRange1 && transform.position.x > f_XRange2 && transform.position.z < f_YRange1 && transform.position.z > f_YRange2) == true)
         {
             transform.Translate(0, 0, f_Speed * Time.deltaTime);
+            b_Return = false;
         }
         else if (b_Return == false)
         {

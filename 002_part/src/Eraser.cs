@@ -74,9 +74,9 @@ public class Eraser : MonoBehaviour {
 					
 					for(int y= pixePy-5*(int)(Proportion);y<pixePy+5*(int)(Proportion);y++){
 						
-						// Texels in row 0 and column 0 are never cleared. Texels already marked
-						// are skipped, so repeated rubbing does not raise the count.
-						if(tex.width>x && tex.height>y && x>0 && y>0 && pic_pixe[x,y]==0){
+						// Texels already marked are skipped, so repeated rubbing does not raise
+						// the count.
+						if(tex.width>x && tex.height>y && x>=0 && y>=0 && pic_pixe[x,y]==0){
 							Color emptyCol = new Color(0,0,0,0);
 							tex.SetPixel(x,y,emptyCol);
 							pic_pixe[x,y] = 1;

@@ -66,6 +66,10 @@ public class MoveObject : MonoBehaviour
 
             foreach (Touch t in Input.touches)
             {
+                // prePos follows the touch every pass, so with several fingers down the last
+                // touch in the loop sets the target point.
+                prePos = t.position;
+
                 //当前触模是否按下  
 
                 if (Input.GetMouseButtonDown(0))
@@ -75,9 +79,6 @@ public class MoveObject : MonoBehaviour
 
                     //声明射线  
                     Ray ray = Camera.main.ScreenPointToRay(t.position);
-                    // prePos is overwritten for each touch, so with several fingers down the last
-                    // touch in the loop sets the target point.
-                    prePos = t.position;
 
                     //在Scene中画一条射线,方便查看  
                     Debug.DrawRay(ray.origin, ray.direction * rayDistance, Color.yellow);

@@ -1,7 +1,7 @@
 /*
  * Picks an object with a left-click raycast. While the button is held, each frame moves it toward
- * a point found by treating its own world position as screen coordinates, at most maxSpeed units
- * per frame. Releasing the button clears the selection.
+ * the world point under the pointer at the object's own z, at most maxSpeed units per frame.
+ * Releasing the button clears the selection.
  */
 using UnityEngine;
 public class MoveObject_scene4 : MoveObject
@@ -47,7 +47,7 @@ public class MoveObject_scene4 : MoveObject
 	{
 		print ("3");
 		// ScreenToWorldPoint uses the given z as the distance from Camera.main.
-		Vector3 target = Camera.main.ScreenToWorldPoint (new Vector3 (gameobject.transform.position.x, gameobject.transform.position.y, gameobject.transform.position.z));
+		Vector3 target = Camera.main.ScreenToWorldPoint (new Vector3 (prePos.x, prePos.y, gameobject.transform.position.z));
 		gameobject.transform.position = Vector3.MoveTowards (gameobject.transform.position, target, maxSpeed);
 	
 	}

@@ -21,10 +21,7 @@ public class touch : MonoBehaviour {
 		    if(Input.GetTouch(0).phase == TouchPhase.Moved)
 		    {
 		       
-		       // deltaPosition is the finger's movement since the last frame, used here as a
-		       // screen coordinate. A slow drag therefore lands near the bottom-left corner of the
-		       // screen.
-		       Vector2 touchPosition = Input.GetTouch(0).deltaPosition;
+		       Vector2 touchPosition = Input.GetTouch(0).position;
 		       Vector3 screenPosition = new Vector3(touchPosition.x,touchPosition.y,distance);
 		       
 		       transform.position = Camera.main.ScreenToWorldPoint(screenPosition);
