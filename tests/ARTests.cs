@@ -98,24 +98,25 @@ public class ARTests
         target.GetComponent<ImageTargetBehaviour>().mTrackableName = "page1";
         GameObject hero = Child("hero_p1", target.transform), cloud = Child("cloud_p5", target.transform);
         GameObject heroPart = Child("arm", hero.transform), deep = Child("hand", heroPart.transform), other = Child("other", target.transform);
+        GameObject shownDeep = Child("finger", heroPart.transform, true);
         Host.Frame();
         var handler = target.GetComponent<ImageTargetTrackableEventHandler>();
         foreach (var status in new[] { TrackableBehaviour.Status.DETECTED, TrackableBehaviour.Status.TRACKED, TrackableBehaviour.Status.EXTENDED_TRACKED })
         {
             target.GetComponent<ImageTargetBehaviour>().OnTrackerUpdate(status);
             Assert.True(handler.isBeingTracked);
-            Assert.True(hero.activeSelf && heroPart.activeSelf && cloud.activeSelf);
+            Assert.True(hero.activeSelf && heroPart.activeSelf && cloud.activeSelf && shownDeep.activeInHierarchy);
             Assert.False(deep.activeSelf || other.activeSelf);
             target.GetComponent<ImageTargetBehaviour>().OnTrackerUpdate(TrackableBehaviour.Status.NOT_FOUND);
             Assert.False(handler.isBeingTracked);
-            Assert.False(hero.activeSelf || heroPart.activeSelf || cloud.activeSelf);
+            Assert.False(hero.activeInHierarchy || heroPart.activeInHierarchy || cloud.activeInHierarchy || shownDeep.activeInHierarchy);
             Assert.True(target.activeSelf);
         }
         ImageTargetUIEventHandler.ExtendedTrackingIsEnabled = true;
         target.GetComponent<ImageTargetBehaviour>().OnTrackerUpdate(TrackableBehaviour.Status.TRACKED);
         ImageTargetUIEventHandler.ExtendedTrackingIsEnabled = false;
         Assert.True(handler.isBeingTracked);
-        Assert.False(hero.activeSelf);
+        Assert.True(hero.activeSelf && shownDeep.activeInHierarchy);
         Assert.True(Scene.Logged("Trackable page1 found"));
         Assert.True(Scene.Logged("Trackable page1 lost"));
     }

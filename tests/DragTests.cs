@@ -184,17 +184,15 @@ public class DragTests
         Assert.Equal(2, copies.Length);
         for (int n = 1; n <= 2; n++)
         {
-            Scene.Point(copies[n - 1].transform.position);
-            Scene.Hold(true);
-            Host.Frame();
-            Scene.Hold(false);
-            Host.Frame();
+            Scene.Tap(copies.First(c => c.transform.parent != manager.TagObject.transform));
             GameObject placed = copies.First(c => c.transform.parent == manager.TagObject.transform && c.GetComponent<ButterflyRandomFly>() == null);
             Scene.Near(new Vector3(3, 2, 0), placed.transform.position, 0.1f);
             Assert.Equal(n, manager.NowNum);
             Host.Frame();
             Assert.Equal(1, manager.AC.Animations_Num);
             Assert.False(manager.Animator_FT);
+            Scene.Tap(placed);
+            Assert.Equal(n, manager.NowNum);
         }
         Scene.ClickGui(40, 60);
         Host.Frame();

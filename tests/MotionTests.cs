@@ -70,7 +70,8 @@ public class MotionTests
         string playing = bac.Animations.Single(n => go.animation.IsPlaying(n));
         Assert.InRange(go.animation[playing].speed, 0.1f, 1.5f);
         Assert.Equal(bac.AnimationSpeed, go.animation[playing].speed);
-        for (int i = 0; i < 1200 && go.animation.isPlaying; i++) Host.Frame();
+        float speed = bac.AnimationSpeed;
+        for (int i = 0; i < 1200 && go.animation.isPlaying; i++, Host.Frame()) Assert.Equal(speed, bac.AnimationSpeed);
         Host.Frame();
         Assert.Equal(0, bac.Animations_Num);
         var played = new System.Collections.Generic.HashSet<string>();

@@ -39,7 +39,10 @@ public class ScreenTests
         Assert.Equal(Host.ScreenImage.GetPixel(700, 500), shown.GetPixel(700, 500));
         Assert.Equal(Host.ScreenImage.GetPixel(700, 500), Load(file).GetPixel(700, 500));
         Assert.All(acs, a => Assert.True(a.animation.IsPlaying("act")));
-        File.Delete(file);
+        Scene.Click(5, 5);
+        Host.Frame();
+        Assert.True(shown == null && cc.ShowPlane.renderer.material.mainTexture != null);
+        foreach (string f in Files("*")) File.Delete(f);
         cc.GuiBf = false;
         Scene.Click(5, 5);
         Assert.Empty(Files("*"));

@@ -52,7 +52,7 @@ public class TurnTests
         Assert.True(wheel.dist < 100);
         Quaternion still = wheel.transform.rotation;
         Host.Frame();
-        Assert.True(still == wheel.transform.rotation);
+        Assert.True(still == wheel.transform.rotation && still == Quaternion.identity);
         Assert.Equal(2, fly.bfint);
         Assert.True(nearest < 2 && top > 0.5f);
         Assert.Equal("end", fly.End_object.name);
@@ -129,6 +129,7 @@ public class TurnTests
         page.transform.rotation = Quaternion.identity;
         for (int flip = 1; flip <= 2; flip++)
         {
+            if (flip == 2) { Drag(new Vector3(500, 300, 0), new Vector3(300, 300, 0)); Scene.Run(0.5f); Scene.Hold(false); Host.Frame(); }
             Drag(new Vector3(500, 300, 0), new Vector3(500, 500, 0));
             Host.Frame();
             Scene.Hold(false);

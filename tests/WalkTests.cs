@@ -64,6 +64,8 @@ public class WalkTests
         Vector3 p = mouse.player.transform.position;
         Assert.True(p.x > 3.5f && p.z == 0);
         Assert.True(mouse.player.animation.IsPlaying("Standby"));
+        Host.Frame();
+        Assert.True(mouse.transform.rotation == Quaternion.identity);
         Scene.Tap(tree);
         Scene.Run(1);
         Assert.True(mouse.player.transform.position.y > 1.5f);
@@ -174,6 +176,9 @@ public class WalkTests
         float[] x = snake.segments.Select(t => t.position.x).ToArray();
         Assert.True(5 > x[0] && x[0] > x[1] && x[1] > x[2] && x[2] > 1, string.Join(",", x));
         Assert.Equal(1, x[0] - x[1], 2);
+        snake.head.position = new Vector3(6.5f, 0, 0);
+        Host.Frame();
+        Assert.Equal(90, snake.segments[0].eulerAngles.y, 1);
     }
 
     [Fact]
@@ -352,13 +357,18 @@ public class WalkTests
         mm.net1 = new GameObject("net1"); mm.net2 = new GameObject("net2");
         mm.p1_tree = new GameObject("p1_tree"); mm.p2_tree = new GameObject("p2_tree");
         mm.Particle1 = new GameObject("Particle1"); mm.Particle2 = new GameObject("Particle2");
-        for (int i = 0; i < 17; i++) Host.Frame();
+        mm.moveSpeed = 60;
+        Host.Frame(1 / 120f);
+        Assert.Equal(0.5f, ((GameObject)mm.Boy).transform.position.x, 3);
+        for (int i = 0; i < 16; i++) Host.Frame();
         Assert.True(mm.Particle1.activeSelf && mm.p1_tree.activeSelf);
         Scene.Run(0.2f);
         Assert.False(mm.p1_tree.activeSelf);
         Assert.True(mm.net1.activeSelf && mm.butterfly.activeSelf);
         Scene.Run(1);
         Assert.True(mm.p2_tree.activeSelf && !mm.butterfly.activeSelf);
+        Scene.Run(1.1f);
+        for (int i = 0; i < 90; i++, Assert.False(mm.Particle1.activeSelf || mm.Particle2.activeSelf)) Host.Frame(i % 2 == 0 ? 1 / 90f : 1 / 30f);
         Scene.Click(10, 10);
         Scene.Run(1.2f);
         Assert.Equal(-30, ((GameObject)mm.Boy).transform.position.x, 3);

@@ -1,7 +1,8 @@
 /*
- * Plays random clips after random pauses. While bf is false, each Update starts Lag, which picks a
- * clip, waits f_MinWaitTime to f_MaxWaitTime seconds, then sets bf and plays the clip at speed 0.1
- * to 1.5. When that clip ends, Update resets to the first clip and clears bf.
+ * Plays random clips after random pauses. While bf is false and no Lag is waiting, Update starts
+ * Lag, which picks a clip, waits f_MinWaitTime to f_MaxWaitTime seconds, then sets bf and plays
+ * the clip at speed 0.1 to 1.5. When that clip ends, Update resets to the first clip and clears bf.
+ * Disabling the object stops a waiting Lag, so OnDisable clears lag for the next start.
  */
 using UnityEngine;
 using System.Collections;
@@ -15,6 +16,7 @@ public class ButterflyAnimationController : MonoBehaviour {
     private string Animation_NM;
     private float delayI;
     private bool bf;
+    private bool lag;
 
     public float AnimationSpeed;
 	// Use this for initialization
@@ -33,11 +35,15 @@ public class ButterflyAnimationController : MonoBehaviour {
                 bf = false;
             }   
         }
-        else
+        else if (!lag)
         {
+            lag = true;
             StartCoroutine(Lag());
         }   
 	}
+    void OnDisable () {
+        lag = false;
+    }
     public void Status(int num)
     {
         print(num);
@@ -56,6 +62,7 @@ public class ButterflyAnimationController : MonoBehaviour {
         delayI = Random.Range(f_MinWaitTime, f_MaxWaitTime);
         yield return new WaitForSeconds(delayI);
         bf = true;
+        lag = false;
         animation.Play(Animation_NM);
         AnimationSpeed = Random.Range(0.1f, 1.5f);
         animation[Animation_NM].speed = AnimationSpeed;

@@ -24,7 +24,7 @@ public class ButterflyRandomFly : MonoBehaviour
     void Start()
     {
         f_Timer = Random.Range(0, 6);
-        f_Speed = Random.Range(f_MinSpeed, f_MaxSpeed + 1);
+        f_Speed = Random.Range(f_MinSpeed, f_MaxSpeed);
 
         transform.eulerAngles = new Vector3(0, Random.Range(0, 360), 0);
     }
@@ -60,7 +60,7 @@ public class ButterflyRandomFly : MonoBehaviour
         {
             transform.eulerAngles = new Vector3(0, Random.Range(0, 360), 0);
             f_Timer = Random.Range(3, 6);
-            f_Speed = Random.Range(f_MinSpeed, f_MaxSpeed + 1);
+            f_Speed = Random.Range(f_MinSpeed, f_MaxSpeed);
             b_Return = false;
         }
     }

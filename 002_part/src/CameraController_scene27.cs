@@ -73,6 +73,8 @@ public class CameraController_scene27 : MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 		//手机抓图路径 找file
 		Texture2D tex2 = new Texture2D(512, 512, TextureFormat.ARGB32, false);   //定義tex2的記憶體大小
+		// A previous capture's texture on ShowPlane is freed before the new one replaces it.
+		if (rawJPG != null) Destroy(ShowPlane.renderer.material.mainTexture);
 		rawJPG = System.IO.File.ReadAllBytes(Adder);                          //讀取原始檔案
 		tex2.LoadImage(rawJPG);            //加載圖片
 		ShowPlane.renderer.material.mainTexture = tex2;  //第一次實驗不成功的方式，但可以看到畫面。
@@ -116,6 +118,8 @@ public class CameraController_scene27 : MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 		
 		Texture2D tex2 = new Texture2D(512, 512, TextureFormat.ARGB32, false);   //定義tex2的記憶體大小
+		// A previous capture's texture on ShowPlane is freed before the new one replaces it.
+		if (rawJPG != null) Destroy(ShowPlane.renderer.material.mainTexture);
 		rawJPG = System.IO.File.ReadAllBytes(Adder);      //讀取原始檔案
 		tex2.LoadImage(rawJPG);                            //加載圖片
 		ShowPlane.renderer.material.mainTexture = tex2; 

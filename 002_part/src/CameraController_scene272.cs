@@ -100,6 +100,8 @@ public class CameraController_scene272 : MonoBehaviour
         // LoadImage replaces this 512×512 placeholder size with the decoded image's own size.
         var tex2 = new Texture2D(512, 512, TextureFormat.ARGB32, false);
     
+        // A previous capture's texture on ShowPlane is freed before the new one replaces it.
+        if (rawJPG != null) DestroyObject(ShowPlane.renderer.material.mainTexture);
         rawJPG = File.ReadAllBytes(Adder);
         tex2.LoadImage(rawJPG);
         ShowPlane.renderer.material.mainTexture = tex2;
@@ -149,6 +151,8 @@ public class CameraController_scene272 : MonoBehaviour
         yield return new WaitForEndOfFrame();
         var tex2 = new Texture2D(512, 512, TextureFormat.ARGB32, false);
     
+        // A previous capture's texture on ShowPlane is freed before the new one replaces it.
+        if (rawJPG != null) DestroyObject(ShowPlane.renderer.material.mainTexture);
         rawJPG = File.ReadAllBytes(Adder);
         tex2.LoadImage(rawJPG);
         ShowPlane.renderer.material.mainTexture = tex2;

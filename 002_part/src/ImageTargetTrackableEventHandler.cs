@@ -35,17 +35,17 @@ public class ImageTargetTrackableEventHandler : UnityEngine.MonoBehaviour, ITrac
         // again.
         UnityEngine.Transform[] transforms = GetComponentsInChildren<UnityEngine.Transform>(true);
         foreach (UnityEngine.Transform child in transforms) {
-            // With extended tracking enabled, every child is skipped. In that case a found event
-            // only sets the flag and writes the log line.
-            if (ImageTargetUIEventHandler.ExtendedTrackingIsEnabled) {
+            // With extended tracking enabled, content that is still showing is skipped; content
+            // hidden by a loss is matched below as usual.
+            if (ImageTargetUIEventHandler.ExtendedTrackingIsEnabled && child.gameObject.activeInHierarchy) {
                 continue;
             }
             // Matching uses exact, case-sensitive name equality. Renaming an object in the scene
             // stops it from being shown unless its name here is changed as well.
             string objectName = child.gameObject.name;
             // A matched object is activated together with its direct children only. Deeper
-            // descendants show only if they are already active themselves or their own name
-            // matches a branch.
+            // descendants show with it if they are active themselves or their own name matches a
+            // branch.
             if (objectName == "hero_p1" || objectName == "word_tree_p1" || objectName == "pos_p1" || objectName == "cloud_p1" || objectName == "item_title_title_mesh_p1" || objectName == "net_catch butterflies" || objectName == "item_net_low:net_low_Item_nets" || objectName == "NET_JO" || objectName == "item_title_title_mesh_p1" || objectName == "item_title_title_mesh_p1" || objectName == "ch_hero" || objectName == "net_catch butterflies" || objectName == "net_standby") {
                 child.gameObject.SetActive(true);
                 for (int i = 0; i < child.childCount; i++) {
@@ -194,12 +194,10 @@ public class ImageTargetTrackableEventHandler : UnityEngine.MonoBehaviour, ITrac
         // come back.
         UnityEngine.Transform[] transforms = GetComponentsInChildren<UnityEngine.Transform>(false);
         foreach (UnityEngine.Transform child in transforms) {
-            // The returned array also holds this GameObject's own transform. Skipping it keeps the
-            // target object itself active, so only its content is hidden.
-            if (child != transform) {
-                // Every collected descendant is deactivated by itself, not only the top-level
-                // children. Because of this, an object's own state is off after a loss, and
-                // OnTrackingFound must switch it on again explicitly or by matching its parent.
+            // Only the target's direct children are deactivated; the target itself stays active.
+            // Deeper descendants keep their own state and are hidden with their parent, so they
+            // show again when OnTrackingFound switches that parent back on.
+            if (child.parent == transform) {
                 child.gameObject.active = false;
             }
         }

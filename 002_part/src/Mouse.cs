@@ -46,7 +46,7 @@ public class Mouse : MonoBehaviour
         }
 
         // When the leg timer reaches 1 second the leg ends and Standby plays.
-        if (mtime >= 1)
+        if (mTimeplay && mtime >= 1)
         {
             bf_start = true;
 

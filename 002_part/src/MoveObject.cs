@@ -72,7 +72,7 @@ public class MoveObject : MonoBehaviour
 
                 //当前触模是否按下  
 
-                if (Input.GetMouseButtonDown(0))
+                if (t.phase == TouchPhase.Began)
                 {
                     //声明摄像机到点击处射线对像  
                     RaycastHit hit = new RaycastHit();
@@ -88,7 +88,7 @@ public class MoveObject : MonoBehaviour
                         HitGameObject = hit.collider.gameObject;
                 }
                 //当前触模是否离开  
-                if (Input.GetMouseButtonUp(0))
+                if (t.phase == TouchPhase.Ended)
                     HitGameObject = null;
 
                 if (HitGameObject)

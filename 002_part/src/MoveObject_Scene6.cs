@@ -1,8 +1,8 @@
 /*
  * Places picked objects onto TagObject. Start spawns TageObjectNuM prefab copies and records them.
- * A left-click raycast selects one, and releasing the button moves it to TagObject, parents it
- * there, removes its ButterflyRandomFly component and counts it. Each placement sets Animator_FT,
- * so the next Update calls AC.Status(1) once. When the count equals TageObjectNuM, OnGUI shows a
+ * A left-click raycast selects one not yet on TagObject, and releasing the button moves it to
+ * TagObject, parents it there, removes its ButterflyRandomFly component and counts it. Each
+ * placement sets Animator_FT, so the next Update calls AC.Status(1) once. When the count equals TageObjectNuM, OnGUI shows a
  * restart button that destroys the recorded copies, spawns new ones and resets NowNum.
  */
 using UnityEngine;
@@ -87,7 +87,7 @@ public class MoveObject_Scene6 : MoveObject {
 		{
 			print (2);
 			if(Input.GetKeyDown (KeyCode.Mouse0))
-				if(hit.collider.gameObject.tag!="ExceptionObject")
+				if(hit.collider.gameObject.tag!="ExceptionObject" && hit.collider.transform.parent!=TagObject.transform)
 					HitGameObject=hit.collider.gameObject;
 			
 		}

@@ -32,10 +32,10 @@ public class Snake : MonoBehaviour {
 
         if (distance >= segmentSpacing)
         {
-            // Breadcrumbs behave as a fixed length queue: one is added at the head for each
-            // dropped at the tail, so the count stays segments.Count + 1.
+            // Breadcrumbs behave as a fixed length queue: one is added a spacing toward the head
+            // for each dropped at the tail, so the count stays segments.Count + 1.
             breadcrumbs.RemoveAt(breadcrumbs.Count - 1);
-            breadcrumbs.Insert(0, head.position);
+            breadcrumbs.Insert(0, breadcrumbs[0] + (head.position - breadcrumbs[0]).normalized * segmentSpacing);
             // Distance keeps only the remainder: spacing 2 with the head 5 units away leaves 1, a
             // fraction of 0.5.
             distance %= segmentSpacing;

@@ -107,6 +107,8 @@ public class cameracontroller : MonoBehaviour {
         Texture2D tex2 = new Texture2D(512, 512, TextureFormat.RGB565, false); 
 
         //初始化rawJPG byte数组
+        // A previous capture's texture on ShowPlane is freed before the new one replaces it.
+        if (rawJPG != null) DestroyObject(ShowPlane.renderer.material.mainTexture);
         rawJPG = File.ReadAllBytes(Adder);  
 
         //从jpg流中创建一个Texture并返回，纹理的大小会根据jpg尺寸大小自动设置Texture的尺寸。

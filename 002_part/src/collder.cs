@@ -62,7 +62,7 @@ public class collder : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider col)
 	{
 		Debug.Log(col.gameObject.name); 
-		if(DemandNUM>=NowNUM)
+		if(DemandNUM>NowNUM)
 		{
 			for(int  i=0;i<TrageObjectNM.Length;i++)
 			{

@@ -55,9 +55,8 @@ public class mouse_move2 : MonoBehaviour {
         AC.Status(status);
 
         Boy.transform.LookAt(endTransform);
-        // The boy moves at most one unit per frame, so speed depends on frame rate, and moveSpeed
-        // is not used here.
-        Boy.transform.position = Vector3.MoveTowards(Boy.transform.position, endTransform.position, 1f);
+        // The boy walks at moveSpeed units per second.
+        Boy.transform.position = Vector3.MoveTowards(Boy.transform.position, endTransform.position, moveSpeed * Time.deltaTime);
         dis = Vector3.Distance(endTransform.position, Boy.transform.position);
         
         if (status == 1)
@@ -108,13 +107,13 @@ public class mouse_move2 : MonoBehaviour {
 				print("2");
 			}
 			butterfly.transform.LookAt (ButterflyEndTransform);
-			// The butterflies move at most one unit per frame, the same step as the boy.
-			butterfly.transform.position = Vector3.MoveTowards(butterfly.transform.position,ButterflyEndTransform.position,1f);
+			// The butterflies move at the same speed as the boy.
+			butterfly.transform.position = Vector3.MoveTowards(butterfly.transform.position,ButterflyEndTransform.position,moveSpeed * Time.deltaTime);
 			foreach(Transform childBF in allButterfly){
                 childBF.LookAt(ButterflyEndTransform);
             }
 			dis_bf = Vector3.Distance(ButterflyEndTransform.position,butterfly.transform.position);
-			if(dis_bf < 15f && bf== true)
+			if(dis_bf < 15f && dis_bf >= 10f && bf== true)
 			{
 				if(ButterflyEndTransform == bf_po1.transform)
 				{

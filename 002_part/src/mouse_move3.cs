@@ -2,8 +2,8 @@
  * Runs the boy-and-butterfly scene. A tap sends Boy to the other of po1 and po2 with status 2, but
  * only after both the boy and the butterfly have arrived. Within 15 units of his goal a one-second
  * particle burst shows at that tree. Within 10 units that tree hides, status becomes 1 and the
- * butterfly flies to the opposite bf_po point, where another burst plays and the tree there
- * reappears. status goes to Animation_Controller every frame and also picks the visible net, while
+ * butterfly flies to the opposite bf_po point, where another burst plays as it comes within 15
+ * units and the tree there reappears within 10. status goes to Animation_Controller every frame and also picks the visible net, while
  * bf marks that the butterfly leg has begun.
  */
 using UnityEngine;
@@ -108,8 +108,8 @@ public class mouse_move3 : MonoBehaviour
         AC.Status(status);
 
         Boy.transform.LookAt(endTransform);
-        // Boy steps at most 1 unit per frame, so his speed follows the frame rate.
-        Boy.transform.position = Vector3.MoveTowards(Boy.transform.position, endTransform.position, 1);
+        // Boy walks at moveSpeed units per second.
+        Boy.transform.position = Vector3.MoveTowards(Boy.transform.position, endTransform.position, moveSpeed * Time.deltaTime);
 
         // dis drives both thresholds below and gates taps in PlayerMove.
         dis = Vector3.Distance(endTransform.position, Boy.transform.position);
@@ -178,9 +178,9 @@ public class mouse_move3 : MonoBehaviour
 
             butterfly.transform.LookAt(ButterflyEndTransform);
 
-            // The butterfly moves 1 unit per frame, and only while Boy stays within 10 units of
-            // his goal.
-            butterfly.transform.position = Vector3.MoveTowards(butterfly.transform.position, ButterflyEndTransform.position, 1);
+            // The butterfly moves at Boy's speed, and only while Boy stays within 10 units of his
+            // goal.
+            butterfly.transform.position = Vector3.MoveTowards(butterfly.transform.position, ButterflyEndTransform.position, moveSpeed * Time.deltaTime);
 
 
 
@@ -192,7 +192,7 @@ public class mouse_move3 : MonoBehaviour
 
             dis_bf = Vector3.Distance(ButterflyEndTransform.position, butterfly.transform.position);
 
-            if (dis_bf < 15 && bf)
+            if (dis_bf < 15 && dis_bf >= 10 && bf)
             {
                 if (ButterflyEndTransform == bf_po1.transform)
                 {

@@ -37,10 +37,9 @@ public class playanimation : MonoBehaviour {
 		}
 		// A leftward drag of more than 10 pixels counts as a forward swipe and plays the next clip
 		// from its start.
-		if(mouse_Spos.x - mouse_pos.x>0 && dic >10 && BF ){
+		if(mouse_Spos.x - mouse_pos.x>0 && dic >10 && BF && i<4 ){
 			
-			// i is not clamped, so swipes past clip 4 or back past 0 only change the count and
-			// play nothing.
+			// Swipes past clip 4, or back past the first, are ignored, so i stays within 0 to 4.
 			i = i +1;
 			
 			if(i==1){
@@ -72,7 +71,7 @@ public class playanimation : MonoBehaviour {
 			dic = 0;
 		}
 		// A rightward drag steps back one and plays that clip in reverse from its end.
-		if(mouse_Spos.x - mouse_pos.x<0 && Mathf.Abs(dic) > 10 && BF ){
+		if(mouse_Spos.x - mouse_pos.x<0 && Mathf.Abs(dic) > 10 && BF && i>0 ){
 			
 			print(2);
 			i = i -1;

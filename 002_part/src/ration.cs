@@ -14,10 +14,10 @@ public class ration : MonoBehaviour {
 
 	private bool Rotation_ft ;
 	public float rationQty ;
-	public Transform start_Ts ;
+	public Quaternion start_Ts ;
 
 	void  Start (){
-		start_Ts = ration_object.transform;
+		start_Ts = ration_object.transform.rotation;
 	}
 	
 
@@ -47,10 +47,10 @@ public class ration : MonoBehaviour {
 			// Once slowed below 100 the spin stops, snapping to the start rotation when the
 			// quaternion y is within 3 of it.
 			if(dist < 100){
-				if(start_Ts.rotation.y +3 > ration_object.transform.rotation.y){
-					if(start_Ts.rotation.y -3 < ration_object.transform.rotation.y){
+				if(start_Ts.y +3 > ration_object.transform.rotation.y){
+					if(start_Ts.y -3 < ration_object.transform.rotation.y){
 						print(2);
-						ration_object.transform.rotation = start_Ts.rotation ;
+						ration_object.transform.rotation = start_Ts ;
 						Rotation_ft = false;
 					}
 				}

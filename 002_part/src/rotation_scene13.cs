@@ -83,9 +83,9 @@ public class rotation_scene13 : MonoBehaviour
 								
 								if (ration_object.transform.eulerAngles.x >= 350)
 								{
-										// The swing back is only accepted once y has returned to
-										// 0, so the object stops upright and not mirrored.
-										if (ration_object.transform.eulerAngles.y == 0) 
+										// The swing back is only accepted once the object's up side
+										// points up again, so it stops upright and not mirrored.
+										if (ration_object.transform.up.y > 0) 
 										{
 												ration_object.transform.eulerAngles = new Vector3 (0, 0, 0);
 												test = 0;
