@@ -69,19 +69,24 @@ public class PainterTests
     }
 
     [Fact]
-    public void P1_StrokeAtBottomLeftEdgeSkipsColourAndTextureBlockErrs()
+    public void P1_OtherCollidersAreIgnoredAndEdgeStrokePaintsUpToTheEdge()
     {
         Page(Scene.Texture(128, Red));
         paint.paintTexture = new[] { Scene.Texture(64, Red) };
         ColourPicker.colour = Red;
         Mode(2);
         Mode(1);
-        Scene.Point(new Vector3(-3.9f, -3.9f, 0));
+        Scene.Quad("other", new Vector3(0, 0, -1), 2, Scene.Texture(64, Color.white));
+        Scene.Point(Vector3.zero);
         Scene.Hold(true);
         Host.Frame();
-        Near(Color.white, canvas.GetPixel(1, 1));
+        Near(Color.white, canvas.GetPixel(32, 32));
+        Scene.Point(new Vector3(-3.9f, -3.9f, 0));
+        Host.Frame();
+        Near(new Color(1, 0.81f, 0.81f), canvas.GetPixel(0, 0));
+        Near(new Color(1, 0.81f, 0.81f), canvas.GetPixel(3, 3));
         Near(Color.white, canvas.GetPixel(4, 4));
-        Assert.True(Scene.Logged("Texture rectangle is out of bounds"));
+        Assert.False(Scene.Logged("out of bounds"));
     }
 
     [Fact]
@@ -119,7 +124,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P3_EraseModePaintsWhiteAndLeavesColourWhite()
+    public void P3_EraseModePaintsWhiteAndKeepsPickedColour()
     {
         Page();
         canvas.SetPixels(Enumerable.Repeat(Color.black, 64 * 64).ToArray());
@@ -127,7 +132,7 @@ public class PainterTests
         Mode(8);
         Brush(1);
         Near(new Color(0.1f, 0.1f, 0.1f), canvas.GetPixel(32, 32));
-        Near(Color.white, ColourPicker.colour);
+        Near(Red, ColourPicker.colour);
     }
 
     [Fact]

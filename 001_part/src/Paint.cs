@@ -366,25 +366,27 @@ public class Paint : MonoBehaviour {
 		// The colour, texture and erase modes all use the main texture coordinates from
 		// DetectPaintableTex. More than one toggle can be on at once, and each matching branch
 		// then paints in the same frame, each doing its own raycast.
-		if ( toggle_Tex && DetectPaintableTex() )
+		if ( toggle_Tex && paintTexture.Length > 0 && DetectPaintableTex() )
 			PaintBrushTex  ( (int) pixelUV_Tex.x, (int) pixelUV_Tex.y , brushTexture[count_Brush] );
 		if ( toggle_Col && DetectPaintableTex() )
 			PaintBrushCol  ( (int) pixelUV_Tex.x, (int) pixelUV_Tex.y , brushTexture[count_Brush] );
-		if ( toggle_Bmp && DetectPaintableBmp() )
+		if ( toggle_Bmp && paintBump.Length > 0 && DetectPaintableBmp() )
 			PaintBrushBmp  ( (int) pixelUV_Bmp.x, (int) pixelUV_Bmp.y , brushTexture[count_Brush] );
-		if ( toggle_Par && DetectPaintablePar() )
+		if ( toggle_Par && paintParallax.Length > 0 && DetectPaintablePar() )
 			PaintBrushPar  ( (int) pixelUV_Par.x, (int) pixelUV_Par.y , brushTexture[count_Brush] );
-		if ( toggle_Spec && DetectPaintableSpec() )
+		if ( toggle_Spec && paintSpecular.Length > 0 && DetectPaintableSpec() )
 			PaintBrushSpec ( (int) pixelUV_Spec.x, (int) pixelUV_Spec.y , brushTexture[count_Brush] );
-		if ( toggle_Illu && DetectPaintableIllu() )
+		if ( toggle_Illu && paintIllumination.Length > 0 && DetectPaintableIllu() )
 			PaintBrushIllu ( (int) pixelUV_Illu.x, (int) pixelUV_Illu.y , brushTexture[count_Brush] );
-		if ( toggle_Detail && DetectPaintableDetail() )
+		if ( toggle_Detail && paintDetail.Length > 0 && DetectPaintableDetail() )
 			PaintBrushDetail ( (int) pixelUV_Detail.x, (int) pixelUV_Detail.y , brushTexture[count_Brush] );
-		// Erasing is colour painting with white. ColourPicker.colour stays white afterwards, so a
-		// later colour stroke also paints white until a new colour is picked.
+		// Erasing is colour painting with white. The picked colour is put back afterwards, so a
+		// later colour stroke paints that colour again.
 		if ( toggle_Erase_Tex && DetectPaintableTex() ) {
+			Color picked = ColourPicker.colour;
 			ColourPicker.colour = Color.white;
 			PaintBrushCol  ( (int) pixelUV_Tex.x, (int) pixelUV_Tex.y , brushTexture[count_Brush] );
+			ColourPicker.colour = picked;
 		}
 	}
 	public virtual void SaveTextureToFile(Texture2D texture,System.Object fileName) {
@@ -404,10 +406,9 @@ public class Paint : MonoBehaviour {
 			if ( Physics.Raycast (ray, out hit, Mathf.Infinity) ) {
 				print ("1");
 				Debug.DrawLine(ray.origin,hit.point);
-				// This method tests only baseTexture_Tex, which was set once in Start. Any
-				// collider hit returns coordinates for that texture, even when the hit object is
-				// not objectToBePainted.
-				if ( baseTexture_Tex != null ) {
+				// Only a hit on objectToBePainted, whose texture baseTexture_Tex was set in Start,
+				// returns coordinates; any other collider is ignored.
+				if ( baseTexture_Tex != null && hit.collider.gameObject == objectToBePainted ) {
 					// textureCoord is the UV at the hit, in 0..1. It is scaled here to texel units
 					// of this texture. Unity fills textureCoord only when the hit collider is a
 					// MeshCollider, which is why Start adds one.
@@ -428,9 +429,9 @@ public class Paint : MonoBehaviour {
 				print ("2");
 				// These methods read the map from the hit object's own shared material, so they
 				// paint whatever mesh is under the cursor and not only objectToBePainted. The hit
-				// object needs a renderer with a material.
+				// object needs a renderer with a material, or it is ignored.
 				Renderer renderer     =  hit.collider.renderer;
-				if ( renderer.sharedMaterial.GetTexture( "_BumpMap" ) != null ) {
+				if ( renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.GetTexture( "_BumpMap" ) != null ) {
 					// The map's texel size is read fresh on every hit because each material can
 					// carry a map with a different resolution. The cast needs the slot to hold a
 					// Texture2D.
@@ -451,7 +452,7 @@ public class Paint : MonoBehaviour {
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("3");
 				Renderer renderer     =  hit.collider.renderer;
-				if ( renderer.sharedMaterial.GetTexture( "_ParallaxMap" ) != null ) {
+				if ( renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.GetTexture( "_ParallaxMap" ) != null ) {
 					baseTexture_Par   = (Texture2D) renderer.sharedMaterial.GetTexture( "_ParallaxMap" );
 					pixelUV_Par          =  hit.textureCoord;
 					pixelUV_Par.x       *=  baseTexture_Par.width;
@@ -469,7 +470,7 @@ public class Paint : MonoBehaviour {
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("4");
 				Renderer renderer     =  hit.collider.renderer;
-				if ( renderer.sharedMaterial.GetTexture( "_Spec" ) != null ) {
+				if ( renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.GetTexture( "_Spec" ) != null ) {
 					baseTexture_Spec   = (Texture2D) renderer.sharedMaterial.GetTexture( "_Spec" );
 					pixelUV_Spec          =  hit.textureCoord;
 					pixelUV_Spec.x       *=  baseTexture_Spec.width;
@@ -487,7 +488,7 @@ public class Paint : MonoBehaviour {
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("5");
 				Renderer renderer     =  hit.collider.renderer;
-				if ( renderer.sharedMaterial.GetTexture( "_Illum" ) != null ) {
+				if ( renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.GetTexture( "_Illum" ) != null ) {
 					baseTexture_Illu   = (Texture2D) renderer.sharedMaterial.GetTexture( "_Illum" );
 					pixelUV_Illu          =  hit.textureCoord;
 					pixelUV_Illu.x       *=  baseTexture_Illu.width;
@@ -505,7 +506,7 @@ public class Paint : MonoBehaviour {
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("6");
 				Renderer renderer     =  hit.collider.renderer;
-				if ( renderer.sharedMaterial.GetTexture( "_Detail" ) != null ) {
+				if ( renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.GetTexture( "_Detail" ) != null ) {
 					baseTexture_Detail   = (Texture2D) renderer.sharedMaterial.GetTexture( "_Detail" );
 					pixelUV_Detail          =  hit.textureCoord;
 					pixelUV_Detail.x       *=  baseTexture_Detail.width;
@@ -538,7 +539,7 @@ public class Paint : MonoBehaviour {
 		// The block starts half a brush left and below the hit texel, so the brush is centred on
 		// the hit point. With a 32x32 brush hitting texel (100, 60), the block covers x 84..115
 		// and y 44..75.
-		baseTexture_Tex.SetPixels( x - (texture.width/2),
+		SetPixelsInside( baseTexture_Tex, x - (texture.width/2),
 		                 y - (texture.height/2),
 		                       texture.width,
 		                       texture.height,
@@ -547,6 +548,19 @@ public class Paint : MonoBehaviour {
 		// model. Because baseTexture_Tex is the shared material's main texture, every object using
 		// that material shows the paint.
 		baseTexture_Tex.Apply();
+	}
+	// Writes the part of a blockWidth by blockHeight block at (x, y) that lies inside target, so a
+	// brush at the texture's edge paints up to the edge instead of writing out of bounds.
+	public virtual void SetPixelsInside ( Texture2D target, int x, int y, int blockWidth, int blockHeight, Color[] colors ) {
+		int left = System.Math.Max(x, 0), bottom = System.Math.Max(y, 0);
+		int width = System.Math.Min(x + blockWidth, target.width) - left, height = System.Math.Min(y + blockHeight, target.height) - bottom;
+		if ( width <= 0 || height <= 0 )
+			return;
+		Color[] inside = new Color[width * height];
+		for ( int column = 0; column < height; column++ )
+			for ( int row = 0; row < width; row++ )
+				inside[column * width + row] = colors[(bottom - y + column) * blockWidth + left - x + row];
+		target.SetPixels( left, bottom, width, height, inside );
 	}
 	public virtual void PaintBrushCol ( int x, int y, Texture2D texture ) {
 		for ( int column = 0; column < texture.height; column++ ) {
@@ -559,17 +573,12 @@ public class Paint : MonoBehaviour {
 			}
 		}
 		i = 0;
-		// The write is skipped when the block's lower-left corner is at or below zero on either
-		// axis, so strokes touching the left or bottom edge make no change here. The other
-		// PaintBrush methods have no such test.
-		if ( x - (texture.width/2) > 0 && y - (texture.height/2) > 0 ) {
-			baseTexture_Tex.SetPixels( x - (texture.width/2),
-			                 y - (texture.height/2),
-			                       texture.width,
-			                       texture.height,
-			                       brushUV_Col );
-			baseTexture_Tex.Apply();
-		} 
+		SetPixelsInside( baseTexture_Tex, x - (texture.width/2),
+		                 y - (texture.height/2),
+		                       texture.width,
+		                       texture.height,
+		                       brushUV_Col );
+		baseTexture_Tex.Apply();
 	}
 	public virtual void PaintBrushBmp ( int x, int y, Texture2D texture ) {
 		for ( int column = 0; column < texture.height; column++ ) {
@@ -583,7 +592,7 @@ public class Paint : MonoBehaviour {
 			}
 		}
 		i = 0;
-		baseTexture_Bmp.SetPixels( x - (texture.width/2),
+		SetPixelsInside( baseTexture_Bmp, x - (texture.width/2),
 		                 y - (texture.height/2),
 		                       texture.width,
 		                       texture.height,
@@ -602,7 +611,7 @@ public class Paint : MonoBehaviour {
 			}
 		}
 		i = 0;
-		baseTexture_Par.SetPixels( x - (texture.width/2),
+		SetPixelsInside( baseTexture_Par, x - (texture.width/2),
 		                 y - (texture.height/2),
 		                       texture.width,
 		                       texture.height,
@@ -621,7 +630,7 @@ public class Paint : MonoBehaviour {
 			}
 		}
 		i = 0;
-		baseTexture_Spec.SetPixels( x - (texture.width/2),
+		SetPixelsInside( baseTexture_Spec, x - (texture.width/2),
 		                            y - (texture.height/2),
 		                            texture.width,
 		                            texture.height,
@@ -640,7 +649,7 @@ public class Paint : MonoBehaviour {
 			}
 		}
 		i = 0;
-		baseTexture_Detail.SetPixels( x - (texture.width/2),
+		SetPixelsInside( baseTexture_Detail, x - (texture.width/2),
 		                              y - (texture.height/2),
 		                              texture.width,
 		                              texture.height,
@@ -659,7 +668,7 @@ public class Paint : MonoBehaviour {
 			}
 		}
 		i = 0;
-		baseTexture_Illu.SetPixels( x - (texture.width/2),
+		SetPixelsInside( baseTexture_Illu, x - (texture.width/2),
 		                            y - (texture.height/2),
 		                            texture.width,
 		                            texture.height,
