@@ -2,8 +2,9 @@
  * Places picked objects onto TagObject. Start spawns TageObjectNuM prefab copies and records them.
  * A left-click raycast selects one not yet on TagObject, and releasing the button moves it to
  * TagObject, parents it there, removes its ButterflyRandomFly component and counts it. Each
- * placement sets Animator_FT, so the next Update calls AC.Status(1) once. When the count equals TageObjectNuM, OnGUI shows a
- * restart button that destroys the recorded copies, spawns new ones and resets NowNum.
+ * placement sets Animator_FT, so the next Update calls AC.Status(1) once. When the count equals
+ * TageObjectNuM, OnGUI shows a restart button that destroys the recorded copies, spawns new ones
+ * and resets NowNum.
  */
 using UnityEngine;
 using System.Collections;

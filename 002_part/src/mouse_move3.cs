@@ -3,8 +3,8 @@
  * only after both the boy and the butterfly have arrived. Within 15 units of his goal a one-second
  * particle burst shows at that tree. Within 10 units that tree hides, status becomes 1 and the
  * butterfly flies to the opposite bf_po point, where another burst plays as it comes within 15
- * units and the tree there reappears within 10. status goes to Animation_Controller every frame and also picks the visible net, while
- * bf marks that the butterfly leg has begun.
+ * units and the tree there reappears within 10. status goes to Animation_Controller every frame
+ * and also picks the visible net, while bf marks that the butterfly leg has begun.
  */
 using UnityEngine;
 using System.Collections;
