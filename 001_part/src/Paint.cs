@@ -341,7 +341,7 @@ public class Paint : MonoBehaviour {
 
 		// originalWidth/2 places the button's left edge, not its centre, at mid-screen. It is 50
 		// units above the bottom of the reference layout.
-		if ( GUI.Button (new Rect(originalWidth/2-0, originalHeight-50,80,50), "Play") )
+		if ( GUI.Button (new Rect(originalWidth/2, originalHeight-50,80,50), "Play") )
 			objectPlayAnimation.animation.Play();
 	}
 	public virtual void Update () {
@@ -401,7 +401,6 @@ public class Paint : MonoBehaviour {
 	public virtual bool DetectPaintableTex() {
 		if ( Input.GetMouseButton(0) ) {
 			RaycastHit hit;
-			hit = new RaycastHit();
 			Ray ray = Camera.mainCamera.ScreenPointToRay (Input.mousePosition);
 			if ( Physics.Raycast (ray, out hit, Mathf.Infinity) ) {
 				print ("1");
@@ -424,7 +423,6 @@ public class Paint : MonoBehaviour {
 	public virtual bool DetectPaintableBmp() {
 		if ( Input.GetMouseButton(0) ) {
 			RaycastHit hit;
-			hit = new RaycastHit();
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("2");
 				// These methods read the map from the hit object's own shared material, so they
@@ -448,7 +446,6 @@ public class Paint : MonoBehaviour {
 	public virtual bool DetectPaintablePar() {
 		if ( Input.GetMouseButton(0) ) {
 			RaycastHit hit;
-			hit = new RaycastHit();
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("3");
 				Renderer renderer     =  hit.collider.renderer;
@@ -466,7 +463,6 @@ public class Paint : MonoBehaviour {
 	public virtual bool DetectPaintableSpec() {
 		if ( Input.GetMouseButton(0) ) {
 			RaycastHit hit;
-			hit = new RaycastHit();
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("4");
 				Renderer renderer     =  hit.collider.renderer;
@@ -484,7 +480,6 @@ public class Paint : MonoBehaviour {
 	public virtual bool DetectPaintableIllu() {
 		if ( Input.GetMouseButton(0) ) {
 			RaycastHit hit;
-			hit = new RaycastHit();
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("5");
 				Renderer renderer     =  hit.collider.renderer;
@@ -502,7 +497,6 @@ public class Paint : MonoBehaviour {
 	public virtual bool DetectPaintableDetail() {
 		if ( Input.GetMouseButton(0) ) {
 			RaycastHit hit;
-			hit = new RaycastHit();
 			if ( Physics.Raycast (Camera.mainCamera.ScreenPointToRay(Input.mousePosition), out hit) ) {
 				print ("6");
 				Renderer renderer     =  hit.collider.renderer;
@@ -565,7 +559,7 @@ public class Paint : MonoBehaviour {
 	public virtual void PaintBrushCol ( int x, int y, Texture2D texture ) {
 		for ( int column = 0; column < texture.height; column++ ) {
 			for ( int row = 0; row < texture.width; row++ ) {
-				brushUV_Col[i] = (Color) ColourPicker.colour * texture.GetPixel(row,column).a * 
+				brushUV_Col[i] = ColourPicker.colour * texture.GetPixel(row,column).a * 
 					             brushOpacity + 
 					             baseTexture_Tex.GetPixel(x - (texture.width/2) + row, y - (texture.height/2) + column) * 
 					             (1 - (texture.GetPixel(row,column).a * brushOpacity));

@@ -20,10 +20,8 @@ public class CameraController_scene27 : MonoBehaviour {
 	public float baseHeight = 628;
 	// Use this for initialization
 	void Awake(){		
-		float width = Screen.width;
-		float height = Screen.height;
-		ProportionW = width / baseWidth;
-		ProportionH = height / baseHeight;   
+		ProportionW = Screen.width / baseWidth;
+		ProportionH = Screen.height / baseHeight;   
 		// Larger of the width and height ratios against the 1190 by 628 layout; used to size the
 		// button.
 		pop = (ProportionW > ProportionH)? ProportionW:ProportionH;

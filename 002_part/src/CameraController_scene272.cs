@@ -40,10 +40,8 @@ public class CameraController_scene272 : MonoBehaviour
 
     private void Awake()
     {
-        float ResW = Screen.width;
-        float ResH = Screen.height;
-        ProportionW = ResW / baseWidth;
-        ProportionH = ResH / baseHeight;
+        ProportionW = Screen.width / baseWidth;
+        ProportionH = Screen.height / baseHeight;
         // pop is the larger of the two ratios. For example, on a 1920×1080 screen, ProportionW =
         // 1920/1190 ≈ 1.613 and ProportionH = 1080/628 ≈ 1.720, so pop ≈ 1.720.
         pop = ProportionW > ProportionH ? ProportionW : ProportionH;

@@ -77,8 +77,7 @@ public class Eraser : MonoBehaviour {
 						// Texels already marked are skipped, so repeated rubbing does not raise
 						// the count.
 						if(tex.width>x && tex.height>y && x>=0 && y>=0 && pic_pixe[x,y]==0){
-							Color emptyCol = new Color(0,0,0,0);
-							tex.SetPixel(x,y,emptyCol);
+							tex.SetPixel(x,y,Color.clear);
 							pic_pixe[x,y] = 1;
 						}	
 						

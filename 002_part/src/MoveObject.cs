@@ -75,7 +75,7 @@ public class MoveObject : MonoBehaviour
                 if (t.phase == TouchPhase.Began)
                 {
                     //声明摄像机到点击处射线对像  
-                    RaycastHit hit = new RaycastHit();
+                    RaycastHit hit;
 
                     //声明射线  
                     Ray ray = Camera.main.ScreenPointToRay(t.position);
@@ -105,7 +105,7 @@ public class MoveObject : MonoBehaviour
     {
         print("1");
         //声明摄像机到点击处射线对像  
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
 
         //声明射线  
         Ray ray = camera.ScreenPointToRay(Input.mousePosition);

@@ -33,10 +33,8 @@ public class MoveObject_Scene6 : MoveObject {
 	//控制生成
 	private List< GameObject> objects = new List<GameObject>();
 	private void Awake(){
-		float ResW=Screen.width;
-		float ResH=Screen.height;
-		ProportionW=ResW/baseWidth;
-		ProportionH=ResH/baseHeight;
+		ProportionW=Screen.width/baseWidth;
+		ProportionH=Screen.height/baseHeight;
 		
 		pop=ProportionW>ProportionH?ProportionW:ProportionH;
 	}	
@@ -79,7 +77,7 @@ public class MoveObject_Scene6 : MoveObject {
 	
 	public override void mouseRay()
 	{
-		RaycastHit hit=new RaycastHit();
+		RaycastHit hit;
 		
 		Ray ray=camera.ScreenPointToRay(Input.mousePosition);
 		prePos=Input.mousePosition;

@@ -24,7 +24,7 @@ public class MoveObject_scene3 : MoveObject {
 
 	public override void mouseRay()
 	{
-		RaycastHit hit=new RaycastHit();
+		RaycastHit hit;
 		                           
 		Ray ray=camera.ScreenPointToRay(Input.mousePosition);
 		prePos=Input.mousePosition;

@@ -20,7 +20,7 @@ public class MoveObject_scene4 : MoveObject
 	public override void mouseRay()
 	{
 		print ("2");
-		RaycastHit hit =new RaycastHit();
+		RaycastHit hit;
 		                           
 		Ray ray=camera.ScreenPointToRay(Input.mousePosition);
 		prePos=Input.mousePosition;

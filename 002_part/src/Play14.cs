@@ -26,7 +26,7 @@ public class Play14 : MonoBehaviour {
 						G_Butterfly[i].transform.position = new Vector3(hitObject.transform.position.x + Random.Range(-0.5f,0.5f),hitObject.transform.position.y + Random.Range(-0.5f,0.5f),hitObject.transform.position.z);
 						// Sets the butterflies' start object to the tapped tree, so their way back
 						// leads to it.
-						G_Butterfly[i].SendMessage("A",hitObject.transform.gameObject);
+						G_Butterfly[i].SendMessage("A",hitObject);
 					}
 				}
 			}

@@ -14,7 +14,7 @@ public class Player11 : MonoBehaviour {
     public float f_Speed;
 	// Use this for initialization
 	void Start () {
-        butterfly.gameObject.SetActive(false);
+        butterfly.SetActive(false);
 	}
 	
 	// Update is called once per frame
@@ -41,8 +41,8 @@ public class Player11 : MonoBehaviour {
                     }
                     else
                     {
-                        butterfly.gameObject.SetActive(true);
-                        butterfly.gameObject.SendMessage("Move_bf", true);
+                        butterfly.SetActive(true);
+                        butterfly.SendMessage("Move_bf", true);
                     }
                 }
             }

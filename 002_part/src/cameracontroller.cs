@@ -42,12 +42,8 @@ public class cameracontroller : MonoBehaviour {
             AC[i] = Animation_player[i].GetComponent("Animation_Controller") as Animation_Controller;
         }
         
-        float ScreenWidth=Screen.width;
-        float ScreenHeight = Screen.height;
-
-
-        ProportionW = ScreenWidth / baseWidth;
-        ProportionH = ScreenHeight / baseHeight;
+        ProportionW = Screen.width / baseWidth;
+        ProportionH = Screen.height / baseHeight;
 
         // pop takes the larger ratio: a 1920x1080 screen gives 1920/1190 ≈ 1.61 and 1080/628 ≈
         // 1.72, so pop ≈ 1.72.

@@ -29,7 +29,6 @@ public class case1 : MonoBehaviour {
 	void Update ()
 	{
 		this_object_screen_pos = Camera.main.WorldToScreenPoint(this.transform.position);
-		Vector3 Tpos = Input.mousePosition;
 		exp_dis = Vector3.Distance (this.transform.position, exp_pos);
 		end_dis = Vector3.Distance (this.transform.position, End_object.transform.position);
 

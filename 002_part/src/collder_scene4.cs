@@ -46,10 +46,8 @@ public class collder_scene4 : MonoBehaviour
 		
 		
 		
-		float ResW=Screen.width;
-		float ResH=Screen.height;
-		ProportionW=ResW/baseWidth;
-		ProportionH=ResH/baseHeight;
+		ProportionW=Screen.width/baseWidth;
+		ProportionH=Screen.height/baseHeight;
 		pop=ProportionW>ProportionH?ProportionW:ProportionH;
 	}
 	void Start ()

@@ -28,8 +28,6 @@ public class follow : MonoBehaviour
 
     private void Start()
     {
-        Vector3 pos = this.transform.position;
-
         PosX = player.transform.position.x;
 
         PosY = player.transform.position.y;

@@ -30,8 +30,6 @@ public class mouse_move : MonoBehaviour
             PlayerMove();
         }
 
-        Vector3 pos = player.TransformPoint(new Vector3(0, 48.8f, -30));
-
         //当结束坐标和目标物体的坐标不一样，移动物体
         if (endposition != player.transform.position)
         {
@@ -45,9 +43,7 @@ public class mouse_move : MonoBehaviour
 
     private void PlayerMove()
     {
-        Vector3 pos = Input.mousePosition;
-
-        Ray ray = Camera.main.ScreenPointToRay(pos);
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         Debug.DrawRay(ray.origin, ray.direction * 1000, Color.yellow);
 
@@ -63,11 +59,9 @@ public class mouse_move : MonoBehaviour
                 hiddenObj.SendMessage("show", false);
 
                 //点击的位置设置为物体的终点
-                RaycastHit temp = hit;
-
                 // Keeping the player's own Y means the clicked ground height is ignored, and the
                 // walk stays level.
-                endposition = new Vector3(temp.point.x, player.position.y, temp.point.z);
+                endposition = new Vector3(hit.point.x, player.position.y, hit.point.z);
 
             }
         }

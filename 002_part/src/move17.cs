@@ -54,7 +54,7 @@ public class move17 : MonoBehaviour
 		if(bf){
 			// Unity's implicit bool on GameObject is false once destroyed, so the tree and
 			// particles are forced off only while the butterfly group still exists.
-			if((GameObject)ButterflyGameObject)
+			if(ButterflyGameObject)
 			{
 				TreeGameObject.SetActive(false);
 				Particle.SetActive(false);

@@ -47,7 +47,7 @@ public class move17_2 : MonoBehaviour
 	void Update()
 	{
 		if(bf){
-			if((GameObject)ButterflyGameObject)
+			if(ButterflyGameObject)
 			{
 				TreeGameObject.SetActive(false);
 				Particle.SetActive(false);

@@ -49,7 +49,7 @@ public class move18 : MonoBehaviour
 	{
 		if(bf){
 			// Destroyed GameObjects compare as false, skipping these SetActive calls.
-			if((GameObject)ButterflyGameObject)
+			if(ButterflyGameObject)
 			{
 				TreeGameObject.SetActive(false);
 				Particle.SetActive(false);

@@ -24,10 +24,8 @@ public class objectmove25 : MonoBehaviour {
 	public float baseWidth = 1190;
 	public float baseHeight = 628;
 	void Awake(){		
-		float width = Screen.width;
-		float height = Screen.height;
-		ProportionW = width / baseWidth;
-		ProportionH = height / baseHeight;   
+		ProportionW = Screen.width / baseWidth;
+		ProportionH = Screen.height / baseHeight;   
 		// Scale factor for the button, taking the larger of the width and height ratios against
 		// 1190 by 628.
 		pop = (ProportionW > ProportionH)? ProportionW:ProportionH;
@@ -56,7 +54,7 @@ public class objectmove25 : MonoBehaviour {
 					print(1);
 					mon.SendMessage("Move_bf",true);
 					son.SendMessage("Move_bf",true);
-					hero.SendMessage("Move_bf",true);;
+					hero.SendMessage("Move_bf",true);
 					daughter.SendMessage("Move_bf",true);
 
 					home.animation.Play("Take 001");

@@ -19,11 +19,11 @@ public class playanimation : MonoBehaviour {
 
 	void  Update (){
 		
-		mouse_pos = (Vector2)Input.mousePosition;
+		mouse_pos = Input.mousePosition;
 		// A press records the start point; the swipe is judged every frame until release or until
 		// it fires.
 		if( Input.GetMouseButtonDown(0)){
-			mouse_Spos = (Vector2)Input.mousePosition;
+			mouse_Spos = Input.mousePosition;
 			BF =true;
 		}
 		if(Input.GetMouseButtonUp(0)){

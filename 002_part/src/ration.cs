@@ -23,11 +23,11 @@ public class ration : MonoBehaviour {
 
 	void  Update (){
 
-		mouse_pos =(Vector2)Input.mousePosition;
+		mouse_pos =Input.mousePosition;
 		
 		// A tap only starts a spin when none is running, and it resets the spin speed to 500.
 		if( Input.GetMouseButtonDown(0) && !Rotation_ft){
-			mouse_Spos = (Vector2)Input.mousePosition;
+			mouse_Spos = Input.mousePosition;
 			Rotation_ft = true;
 			dist = 500 ;
 			rationQty = 0 ;

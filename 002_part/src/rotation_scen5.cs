@@ -59,8 +59,8 @@ public class rotation_scen5 : MonoBehaviour
 
         	// Full fade-out takes about 3.3 s and fade-in 5 s. A value can overshoot its bound for
         	// one frame before it is clamped on the next frame.
-        	hidden_cunt=hidden_cunt>0?hidden_cunt-=(0.3f)*Time.deltaTime:0;
-        	show_cunt=1>show_cunt?show_cunt+=(0.2f)*Time.deltaTime:1;
+        	hidden_cunt=hidden_cunt>0?hidden_cunt-0.3f*Time.deltaTime:0;
+        	show_cunt=1>show_cunt?show_cunt+0.2f*Time.deltaTime:1;
 
 
 				Color New_color1 = new Color(1, 1,1, hidden_cunt);

@@ -67,7 +67,7 @@ public class rotation_scen8 : MonoBehaviour
 
     private void Update()
     {
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
 
         Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 
@@ -105,7 +105,7 @@ public class rotation_scen8 : MonoBehaviour
             // stops the spin.
             float dis = Vector2.Distance(mouse_Spos, mouse_pos);
 
-            ration_object.transform.Rotate(Vector3.up, (dis / 1f) * Time.deltaTime);
+            ration_object.transform.Rotate(Vector3.up, dis * Time.deltaTime);
 
             // eulerAngles.y lies in [0, 360). An angle of exactly 0 falls in no sector, so the
             // colours are left unchanged on that frame.

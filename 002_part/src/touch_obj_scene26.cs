@@ -35,7 +35,6 @@ public class touch_obj_scene26 : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0)){
 			RaycastHit hit;
-			hit = new RaycastHit();
 			// Uses the assigned camera rather than Camera.main, limited to rayDistance.
 			Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 			prePos = Input.mousePosition;
