@@ -7,7 +7,7 @@ public class FlowerGrowUp : MonoBehaviour {
 	void  Start (){
 
 		i = 0;
-		transform.localScale = new Vector3 (0,0,0);
+		transform.localScale = Vector3.zero;
 		// Random direction and speed of the spin while growing; an integer from -10 to 9.
 		j = Random.Range(-10,10);
 		print(j);

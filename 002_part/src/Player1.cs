@@ -81,9 +81,9 @@ public class Player1 : MonoBehaviour
         // Only index 5 ends the chase. Other values leave the chase running.
         if (i == 5)
         {
-            T_Player.eulerAngles = new Vector3(0, 0, 0);
+            T_Player.eulerAngles = Vector3.zero;
 
-            T_Boy.eulerAngles = new Vector3(0, 0, 0);
+            T_Boy.eulerAngles = Vector3.zero;
 
             T_Boy.animation.Play("Standby");
 

@@ -29,11 +29,11 @@ public class collder : MonoBehaviour
 		// Spawn points are random within ±2 on local x and z, at local height 0.8.
 		bullet2.transform.localPosition=new Vector3(Random.Range(-2f,2f),0.8f,Random.Range(-2f,2f));
 		bullet2.transform.localScale=new Vector3(50,50,50);
-		show_model1.transform.localScale=new Vector3(0,0,0);
-		show_model2.transform.localScale=new Vector3(0,0,0);
-		show_model3.transform.localScale=new Vector3(0,0,0);
-		show_model4.transform.localScale=new Vector3(0,0,0);
-		show_model5.transform.localScale=new Vector3(0,0,0);
+		show_model1.transform.localScale=Vector3.zero;
+		show_model2.transform.localScale=Vector3.zero;
+		show_model3.transform.localScale=Vector3.zero;
+		show_model4.transform.localScale=Vector3.zero;
+		show_model5.transform.localScale=Vector3.zero;
 		}
 		}
 	// Use this for initialization
@@ -42,11 +42,11 @@ public class collder : MonoBehaviour
 	Regeneration ();
 		
 
-		show_model1.transform.localScale=new Vector3(0,0,0);
-		show_model2.transform.localScale=new Vector3(0,0,0);
-		show_model3.transform.localScale=new Vector3(0,0,0);
-		show_model4.transform.localScale=new Vector3(0,0,0);
-		show_model5.transform.localScale=new Vector3(0,0,0);
+		show_model1.transform.localScale=Vector3.zero;
+		show_model2.transform.localScale=Vector3.zero;
+		show_model3.transform.localScale=Vector3.zero;
+		show_model4.transform.localScale=Vector3.zero;
+		show_model5.transform.localScale=Vector3.zero;
 	}
 	
 	// Update is called once per frame

@@ -134,7 +134,7 @@ public class follow : MonoBehaviour
 
             net2.SetActive(false);
 
-            player.transform.eulerAngles = new Vector3(0, 0, 0);
+            player.transform.eulerAngles = Vector3.zero;
 
             Move = false;
         }

@@ -87,7 +87,7 @@ public class rotation_scene13 : MonoBehaviour
 										// points up again, so it stops upright and not mirrored.
 										if (ration_object.transform.up.y > 0) 
 										{
-												ration_object.transform.eulerAngles = new Vector3 (0, 0, 0);
+												ration_object.transform.eulerAngles = Vector3.zero;
 												test = 0;
 												dist2 = 0;
 												bf2 = false;
