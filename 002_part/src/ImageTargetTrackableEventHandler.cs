@@ -46,7 +46,7 @@ public class ImageTargetTrackableEventHandler : UnityEngine.MonoBehaviour, ITrac
             // A matched object is activated together with its direct children only. Deeper
             // descendants show with it if they are active themselves or their own name matches a
             // branch.
-            if (objectName == "hero_p1" || objectName == "word_tree_p1" || objectName == "pos_p1" || objectName == "cloud_p1" || objectName == "item_title_title_mesh_p1" || objectName == "net_catch butterflies" || objectName == "item_net_low:net_low_Item_nets" || objectName == "NET_JO" || objectName == "item_title_title_mesh_p1" || objectName == "item_title_title_mesh_p1" || objectName == "ch_hero" || objectName == "net_catch butterflies" || objectName == "net_standby") {
+            if (objectName == "hero_p1" || objectName == "word_tree_p1" || objectName == "pos_p1" || objectName == "cloud_p1" || objectName == "item_title_title_mesh_p1" || objectName == "net_catch butterflies" || objectName == "item_net_low:net_low_Item_nets" || objectName == "NET_JO" || objectName == "ch_hero" || objectName == "net_standby") {
                 child.gameObject.SetActive(true);
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.SetActive(true);
@@ -85,7 +85,7 @@ public class ImageTargetTrackableEventHandler : UnityEngine.MonoBehaviour, ITrac
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
                 }
-            } else if (objectName == "ForestAll_p8" || objectName == "ForestCity_p8" || objectName == "cityAll_P8" || objectName == "house_p8" || objectName == "pocket_watch_p8" || objectName == "city1_p8" || objectName == "forest1_p8" || objectName == "forest_city1_p8" || objectName == "door_jo01_p8" || objectName == "house_p8" || objectName == "Camera") {
+            } else if (objectName == "ForestAll_p8" || objectName == "ForestCity_p8" || objectName == "cityAll_P8" || objectName == "house_p8" || objectName == "pocket_watch_p8" || objectName == "city1_p8" || objectName == "forest1_p8" || objectName == "forest_city1_p8" || objectName == "door_jo01_p8" || objectName == "Camera") {
                 child.gameObject.active = true;
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
@@ -100,17 +100,17 @@ public class ImageTargetTrackableEventHandler : UnityEngine.MonoBehaviour, ITrac
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
                 }
-            } else if (objectName == "In" || objectName == "Out" || objectName == "window" || objectName == "Out" || objectName == "herpops" || objectName == "Butterfly_In" || objectName == "door_jo01" || objectName == "Cube") {
+            } else if (objectName == "In" || objectName == "Out" || objectName == "window" || objectName == "herpops" || objectName == "Butterfly_In" || objectName == "door_jo01" || objectName == "Cube") {
                 child.gameObject.active = true;
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
                 }
-            } else if (objectName == "butterfly_P12" || objectName == "Boy_P12" || objectName == "Boy_P12" || objectName == "ch_hero") {
+            } else if (objectName == "butterfly_P12" || objectName == "Boy_P12" || objectName == "ch_hero") {
                 child.gameObject.active = true;
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
                 }
-            } else if (objectName == "cloud_P13" || objectName == "ForestAll_P13" || objectName == "ForestCity_P13" || objectName == "house_P13" || objectName == "Rotation_obj_P13" || objectName == "butterfly_P13" || objectName == "cloud_P13" || objectName == "door_jo02_P13" || objectName == "Directional light") {
+            } else if (objectName == "cloud_P13" || objectName == "ForestAll_P13" || objectName == "ForestCity_P13" || objectName == "house_P13" || objectName == "Rotation_obj_P13" || objectName == "butterfly_P13" || objectName == "door_jo02_P13" || objectName == "Directional light") {
                 child.gameObject.active = true;
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
@@ -145,7 +145,7 @@ public class ImageTargetTrackableEventHandler : UnityEngine.MonoBehaviour, ITrac
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;
                 }
-            } else if (objectName == "seed_big" || objectName == "Q_P21" || objectName == "shell_000_mesh" || objectName == "shel_mesh" || objectName == "item_shell:model" || objectName == "shell001_mesh" || objectName == "shell001_mesh" || objectName == "shell002_mesh" || objectName == "shell003_mesh" || objectName == "shell004_mesh" || objectName == "shell005_mesh" || objectName == "shell006_mesh" || objectName == "shell007_mesh" || objectName == "shell008_mesh" || objectName == "shell009_mesh" || objectName == "item_fur_seed:seed_mesh_grp" || objectName == "item_fur_seed1:seed_mesh_grp" || objectName == "item_fur_seed2:seed_mesh_grp" || objectName == "item_fur_seed3:seed_mesh_grp" || objectName == "item_fur_seed4:seed_mesh_grp" || objectName == "item_fur_seed5:seed_mesh_grp" || objectName == "item_fur_seed6:seed_mesh_grp" || objectName == "item_fur_seed7:seed_mesh_grp" || objectName == "item_fur_seed8:seed_mesh_grp" || objectName == "item_fur_seed9:seed_mesh_grp") {
+            } else if (objectName == "seed_big" || objectName == "Q_P21" || objectName == "shell_000_mesh" || objectName == "shel_mesh" || objectName == "item_shell:model" || objectName == "shell001_mesh" || objectName == "shell002_mesh" || objectName == "shell003_mesh" || objectName == "shell004_mesh" || objectName == "shell005_mesh" || objectName == "shell006_mesh" || objectName == "shell007_mesh" || objectName == "shell008_mesh" || objectName == "shell009_mesh" || objectName == "item_fur_seed:seed_mesh_grp" || objectName == "item_fur_seed1:seed_mesh_grp" || objectName == "item_fur_seed2:seed_mesh_grp" || objectName == "item_fur_seed3:seed_mesh_grp" || objectName == "item_fur_seed4:seed_mesh_grp" || objectName == "item_fur_seed5:seed_mesh_grp" || objectName == "item_fur_seed6:seed_mesh_grp" || objectName == "item_fur_seed7:seed_mesh_grp" || objectName == "item_fur_seed8:seed_mesh_grp" || objectName == "item_fur_seed9:seed_mesh_grp") {
                 child.gameObject.active = true;
                 for (int i = 0; i < child.childCount; i++) {
                     child.GetChild(i).gameObject.active = true;

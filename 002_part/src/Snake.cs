@@ -41,7 +41,7 @@ public class Snake : MonoBehaviour {
             distance %= segmentSpacing;
         }
 
-        if (distance != 0 && segments.Count > 0 && segments.Count > 0)
+        if (distance != 0 && segments.Count > 0)
         {
             // Move the first segment
             Vector3 newPos = Vector3.Lerp(breadcrumbs[1], breadcrumbs[0], distance / segmentSpacing);
