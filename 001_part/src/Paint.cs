@@ -148,35 +148,35 @@ public class Paint : MonoBehaviour {
 		DrawGUI();
 		GUI.matrix = svMat;
 	}
-	public virtual void CreateButtonForTex ( float tmp, Texture2D pic ) {
+	public virtual void CreateButtonForTex ( float index, Texture2D pic ) {
 		// Buttons are 100 high and placed spacing (115) apart, so button n starts at n * 115 + 5.
-		// tmp is passed as a float but cast back to int to store the selection index.
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Tex = (int) tmp;
+		// index is passed as a float but cast back to int to store the selection.
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Tex = (int) index;
 	}
-	public virtual void CreateButtonForBrush ( float tmp, Texture2D pic ) {
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Brush = (int) tmp;
+	public virtual void CreateButtonForBrush ( float index, Texture2D pic ) {
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Brush = (int) index;
 	}
-	public virtual void CreateButtonForBmp ( float tmp, Texture2D pic ) {
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Bmp = (int) tmp;
+	public virtual void CreateButtonForBmp ( float index, Texture2D pic ) {
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Bmp = (int) index;
 	}
-	public virtual void CreateButtonForPar ( float tmp, Texture2D pic ) {
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Par = (int) tmp;
+	public virtual void CreateButtonForPar ( float index, Texture2D pic ) {
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Par = (int) index;
 	}
-	public virtual void CreateButtonForIllu ( float tmp, Texture2D pic ) {
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Illu = (int) tmp;
+	public virtual void CreateButtonForIllu ( float index, Texture2D pic ) {
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Illu = (int) index;
 	}
-	public virtual void CreateButtonForSpec ( float tmp, Texture2D pic ) {
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Spec = (int) tmp;
+	public virtual void CreateButtonForSpec ( float index, Texture2D pic ) {
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Spec = (int) index;
 	}
-	public virtual void CreateButtonForDetail ( float tmp, Texture2D pic ) {
-		if ( GUI.Button (new Rect (0,tmp*spacing+5,100,100), pic) ) 
-			count_Detail = (int) tmp;
+	public virtual void CreateButtonForDetail ( float index, Texture2D pic ) {
+		if ( GUI.Button (new Rect (0,index*spacing+5,100,100), pic) ) 
+			count_Detail = (int) index;
 	}
 	public virtual void DrawGUI() {	
 		if (paintTexture.Length != 0) {
@@ -191,8 +191,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,paintTexture.Length*100+150));
 				
-				for ( int tmp = 0; tmp < paintTexture.Length; tmp++ ) {
-					CreateButtonForTex(tmp,paintTexture[tmp]);
+				for ( int index = 0; index < paintTexture.Length; index++ ) {
+					CreateButtonForTex(index,paintTexture[index]);
 				}
 				GUI.EndScrollView();
 			}
@@ -213,8 +213,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,brushTexture.Length*100+150));
 				
-				for ( int tmp = 0; tmp < brushTexture.Length; tmp++ ) {
-					CreateButtonForBrush(tmp,brushTexture[tmp]);
+				for ( int index = 0; index < brushTexture.Length; index++ ) {
+					CreateButtonForBrush(index,brushTexture[index]);
 				}
 				GUI.EndScrollView();
 			}
@@ -235,8 +235,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,paintBump.Length*100+150));
 				
-				for ( int tmp = 0; tmp < paintBump.Length; tmp++ ) {
-					CreateButtonForBmp(tmp,paintBump[tmp]);
+				for ( int index = 0; index < paintBump.Length; index++ ) {
+					CreateButtonForBmp(index,paintBump[index]);
 				}
 				GUI.EndScrollView();
 			}
@@ -257,8 +257,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,paintParallax.Length*100+150));
 				
-				for ( int tmp = 0; tmp < paintParallax.Length; tmp++ ) {
-					CreateButtonForPar(tmp,paintParallax[tmp]);
+				for ( int index = 0; index < paintParallax.Length; index++ ) {
+					CreateButtonForPar(index,paintParallax[index]);
 				}
 				GUI.EndScrollView();
 			}
@@ -279,8 +279,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,paintSpecular.Length*100+150));
 				
-				for ( int tmp = 0; tmp < paintSpecular.Length; tmp++ ) {
-					CreateButtonForSpec(tmp,paintSpecular[tmp]);
+				for ( int index = 0; index < paintSpecular.Length; index++ ) {
+					CreateButtonForSpec(index,paintSpecular[index]);
 				}
 				GUI.EndScrollView();
 			}
@@ -301,8 +301,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,paintIllumination.Length*100+150));
 				
-				for ( int tmp = 0; tmp < paintIllumination.Length; tmp++ ) {
-					CreateButtonForIllu(tmp,paintIllumination[tmp]);
+				for ( int index = 0; index < paintIllumination.Length; index++ ) {
+					CreateButtonForIllu(index,paintIllumination[index]);
 				}
 				GUI.EndScrollView();
 			}
@@ -325,8 +325,8 @@ public class Paint : MonoBehaviour {
 				scrollPosition = GUI.BeginScrollView(new Rect(originalWidth-105,0,125,600), 
 				                                     scrollPosition,new Rect (0,0,0,paintDetail.Length*100+150));
 				
-				for ( int tmp = 0; tmp < paintDetail.Length; tmp++ ) {
-					CreateButtonForDetail(tmp,paintDetail[tmp]);
+				for ( int index = 0; index < paintDetail.Length; index++ ) {
+					CreateButtonForDetail(index,paintDetail[index]);
 				}
 				GUI.EndScrollView();
 			}

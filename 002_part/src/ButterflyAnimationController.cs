@@ -14,7 +14,7 @@ public class ButterflyAnimationController : MonoBehaviour {
     public string[] Animations;
     public int Animations_Num;
     private string Animation_NM;
-    private float delayI;
+    private float delay;
     private bool bf;
     private bool lag;
 
@@ -59,8 +59,8 @@ public class ButterflyAnimationController : MonoBehaviour {
     {
         Animations_Num = Random.Range(0, Animations.Length);
         Animation_NM = Animations[Animations_Num];
-        delayI = Random.Range(f_MinWaitTime, f_MaxWaitTime);
-        yield return new WaitForSeconds(delayI);
+        delay = Random.Range(f_MinWaitTime, f_MaxWaitTime);
+        yield return new WaitForSeconds(delay);
         bf = true;
         lag = false;
         animation.Play(Animation_NM);

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class CameraController_scene27 : MonoBehaviour {
 	//截图存储的文件夹
-	string Adder;
+	string imagePath;
 	public GameObject ShowPlane ;
 	public GameObject ShowPlane2 ; 
 	private byte[] rawJPG;
@@ -65,7 +65,7 @@ public class CameraController_scene27 : MonoBehaviour {
 		
 		Application.CaptureScreenshot(cptrAddr); //減圖路徑
 		
-		Adder = readAddr;	//存取路徑
+		imagePath = readAddr;	//存取路徑
 		
 		// The capture is written during this frame, so the file is read only one frame later.
 		yield return new WaitForEndOfFrame();
@@ -73,7 +73,7 @@ public class CameraController_scene27 : MonoBehaviour {
 		Texture2D tex2 = new Texture2D(512, 512, TextureFormat.ARGB32, false);   //定義tex2的記憶體大小
 		// A previous capture's texture on ShowPlane is freed before the new one replaces it.
 		if (rawJPG != null) Destroy(ShowPlane.renderer.material.mainTexture);
-		rawJPG = System.IO.File.ReadAllBytes(Adder);                          //讀取原始檔案
+		rawJPG = System.IO.File.ReadAllBytes(imagePath);                          //讀取原始檔案
 		tex2.LoadImage(rawJPG);            //加載圖片
 		ShowPlane.renderer.material.mainTexture = tex2;  //第一次實驗不成功的方式，但可以看到畫面。
 		GuiBf = true ;
@@ -109,8 +109,8 @@ public class CameraController_scene27 : MonoBehaviour {
 		// 以当前时间作为文件名称
 		string filename = string.Format("mygame-{0}-{1}-{2}-{3}-{4}-{5}.jpg", now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 		System.IO.File.WriteAllBytes(Application.persistentDataPath + "/"+ filename, bytes);
-		Adder = Application.persistentDataPath + "/"+ filename;
-		print("截图至cptAddr=" + Adder);
+		imagePath = Application.persistentDataPath + "/"+ filename;
+		print("截图至cptAddr=" + imagePath);
 		// The button comes back right after saving, before the preview is shown.
 		GuiBf = true ;
 		yield return new WaitForEndOfFrame();
@@ -118,7 +118,7 @@ public class CameraController_scene27 : MonoBehaviour {
 		Texture2D tex2 = new Texture2D(512, 512, TextureFormat.ARGB32, false);   //定義tex2的記憶體大小
 		// A previous capture's texture on ShowPlane is freed before the new one replaces it.
 		if (rawJPG != null) Destroy(ShowPlane.renderer.material.mainTexture);
-		rawJPG = System.IO.File.ReadAllBytes(Adder);      //讀取原始檔案
+		rawJPG = System.IO.File.ReadAllBytes(imagePath);      //讀取原始檔案
 		tex2.LoadImage(rawJPG);                            //加載圖片
 		ShowPlane.renderer.material.mainTexture = tex2; 
 		ShowPlane2.renderer.material.mainTexture = tex2;  //第一次實驗不成功的方式，但可以看到畫面。

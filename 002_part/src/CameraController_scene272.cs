@@ -18,7 +18,7 @@ using UnityEngine;
 
 public class CameraController_scene272 : MonoBehaviour
 {
-    private string Adder;
+    private string imagePath;
 
     public GameObject ShowPlane;
     public GameObject ShowPlane2;
@@ -92,7 +92,7 @@ public class CameraController_scene272 : MonoBehaviour
         print("截图至cptAddr=" + cptrAddr + "; 读取路径readAddr=" + readAddr);
         Application.CaptureScreenshot(cptrAddr);
 
-        Adder = readAddr;
+        imagePath = readAddr;
 
         yield return new WaitForEndOfFrame();
         // LoadImage replaces this 512×512 placeholder size with the decoded image's own size.
@@ -100,7 +100,7 @@ public class CameraController_scene272 : MonoBehaviour
     
         // A previous capture's texture on ShowPlane is freed before the new one replaces it.
         if (rawJPG != null) DestroyObject(ShowPlane.renderer.material.mainTexture);
-        rawJPG = File.ReadAllBytes(Adder);
+        rawJPG = File.ReadAllBytes(imagePath);
         tex2.LoadImage(rawJPG);
         ShowPlane.renderer.material.mainTexture = tex2;
 
@@ -140,8 +140,8 @@ public class CameraController_scene272 : MonoBehaviour
         var filename = string.Format("mygame-{0}-{1}-{2}-{3}-{4}-{5}.jpg", time.Year, time.Month, time.Day, time.Hour,
                                       time.Minute, time.Second);
         File.WriteAllBytes(Application.persistentDataPath + "/" + filename, bytes);
-        Adder = Application.persistentDataPath + "/" + filename;
-        print("截图至cptAddr=" + Adder);
+        imagePath = Application.persistentDataPath + "/" + filename;
+        print("截图至cptAddr=" + imagePath);
         // GuiBf becomes true here, before the preview appears, so a new tap is accepted while
         // ShowPlane2 is still visible.
         GuiBf = true;
@@ -151,7 +151,7 @@ public class CameraController_scene272 : MonoBehaviour
     
         // A previous capture's texture on ShowPlane is freed before the new one replaces it.
         if (rawJPG != null) DestroyObject(ShowPlane.renderer.material.mainTexture);
-        rawJPG = File.ReadAllBytes(Adder);
+        rawJPG = File.ReadAllBytes(imagePath);
         tex2.LoadImage(rawJPG);
         ShowPlane.renderer.material.mainTexture = tex2;
         ShowPlane2.renderer.material.mainTexture = tex2;

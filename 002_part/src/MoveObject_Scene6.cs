@@ -40,12 +40,12 @@ public class MoveObject_Scene6 : MoveObject {
 	}	
 	public void Regeneration(){
 		for(int i=0; i<TageObjectNuM; i++){
-			GameObject b = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
-			b.transform.parent=this.transform;
+			GameObject copy = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+			copy.transform.parent=this.transform;
 			// All copies spawn at the same local point (-3, -1, -0.5) with scale 3.
-			b.transform.localPosition=new Vector3(-3,-1,-0.5f);
-			b.transform.localScale=new Vector3(3,3,3);
-			objects.Add(b);
+			copy.transform.localPosition=new Vector3(-3,-1,-0.5f);
+			copy.transform.localScale=new Vector3(3,3,3);
+			objects.Add(copy);
 
 			
 
@@ -113,9 +113,9 @@ public class MoveObject_Scene6 : MoveObject {
 		if(TageObjectNuM==NowNum)
 		{if(GUI.Button(new Rect(10,30,100*pop,80*pop),"重新開始"))
 			{
-				foreach( GameObject a in objects)
+				foreach( GameObject copy in objects)
 				{
-					DestroyObject(a); 
+					DestroyObject(copy); 
 				}
 
 				// This empties the list only because it holds exactly TageObjectNuM entries from

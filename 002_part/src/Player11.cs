@@ -94,13 +94,13 @@ public class Player11 : MonoBehaviour {
         T_Camera.Translate(f_X, f_Y, 0);
 	}
 
-    void OnTriggerEnter(Collider q)
+    void OnTriggerEnter(Collider other)
     {
-        if (q.name == "Point")
+        if (other.name == "Point")
             if(!b_Shake)
                 i_Num ++;
 
-        if (q.name == "OutPoint")
+        if (other.name == "OutPoint")
             if (b_Shake)
                 i_Num++;
     }

@@ -19,11 +19,11 @@ public class butterflyMove2 : MonoBehaviour {
         }
 	}
 
-    void OnTriggerEnter(Collider q)
+    void OnTriggerEnter(Collider other)
     {
         // Only the current target's trigger turns it around; passing through other colliders has
         // no effect.
-        if(q.gameObject == T_Point.gameObject)
+        if(other.gameObject == T_Point.gameObject)
             T_Point = T_Point == T_Point_Start ? T_Point_END : T_Point_Start;
     }
 }

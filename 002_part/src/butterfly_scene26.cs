@@ -9,7 +9,7 @@ public class butterfly_scene26 : MonoBehaviour {
    	private bool bf = true;
 
    	public float offset;
-   	private float seed= 13f;
+   	private float speed= 13f;
 
 	public Camera cam;
 
@@ -23,12 +23,12 @@ public class butterfly_scene26 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void  Update (){
-		addQty += Time.deltaTime * seed;
+		addQty += Time.deltaTime * speed;
 
 		// While rising, the butterfly climbs by addQty, drifts forward by offset, and widens the
 		// view toward 90 degrees.
 		if(maxY>transform.position.y && bf != true){
-			seed = 13f;
+			speed = 13f;
 			transform.position = new Vector3(transform.position.x,Least +addQty ,transform.position.z + offset);
 			if(cam.fieldOfView<90){
 				cam.fieldOfView += 1;
@@ -45,7 +45,7 @@ public class butterfly_scene26 : MonoBehaviour {
 		if(bf){
 			// Falling narrows the view by 5 per frame back to 60 and drifts back by offset.
 			if(transform.position.y > Least){
-				seed = 13f;
+				speed = 13f;
 				transform.position = new Vector3(transform.position.x,maxY - addQty ,transform.position.z -offset);
 				if(cam.fieldOfView>60){
 					cam.fieldOfView-=5;	

@@ -11,7 +11,7 @@ using System.Collections;
 using System.IO;
 
 public class cameracontroller : MonoBehaviour {
-    string Adder;
+    string imagePath;
     public GameObject ShowPlane;
     public bool GuiBf = true;
     private  byte[] rawJPG;
@@ -87,10 +87,10 @@ public class cameracontroller : MonoBehaviour {
         // file and the later one replaces it.
         string filename = string.Format("mygame-{0}-{1}-{2}-{3}-{4}-{5}.jpg", date.Year, date.Month, date.Day, date.Hour, date.Minute, date.Second);
         File.WriteAllBytes(Application.persistentDataPath + "/" + filename, bytes);
-        Adder = Application.persistentDataPath + "/" + filename;
+        imagePath = Application.persistentDataPath + "/" + filename;
         #endregion
 
-        print("截图至cptAddr=" + Adder);
+        print("截图至cptAddr=" + imagePath);
 
         //截图后标志设置为可点击模式
         GuiBf = true;
@@ -105,7 +105,7 @@ public class cameracontroller : MonoBehaviour {
         //初始化rawJPG byte数组
         // A previous capture's texture on ShowPlane is freed before the new one replaces it.
         if (rawJPG != null) DestroyObject(ShowPlane.renderer.material.mainTexture);
-        rawJPG = File.ReadAllBytes(Adder);  
+        rawJPG = File.ReadAllBytes(imagePath);  
 
         //从jpg流中创建一个Texture并返回，纹理的大小会根据jpg尺寸大小自动设置Texture的尺寸。
         tex2.LoadImage(rawJPG);

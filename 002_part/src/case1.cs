@@ -72,9 +72,9 @@ public class case1 : MonoBehaviour {
 		this.transform.LookAt (rand_pos);
 		this.transform.Translate (Vector3.forward * speed * Time.deltaTime);
 	}
-	void A(GameObject q)
+	void A(GameObject startObject)
 	{
-		Start_object = q;
+		Start_object = startObject;
 	}
 	
 }

@@ -24,11 +24,11 @@ public class collder : MonoBehaviour
 	public GameObject prefab;
 	public void Regeneration(){
 		for(int i=0; i<DemandNUM; i++){
-		GameObject bullet2 = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
-		bullet2.transform.parent=this.transform;
+		GameObject copy = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+		copy.transform.parent=this.transform;
 		// Spawn points are random within ±2 on local x and z, at local height 0.8.
-		bullet2.transform.localPosition=new Vector3(Random.Range(-2f,2f),0.8f,Random.Range(-2f,2f));
-		bullet2.transform.localScale=new Vector3(50,50,50);
+		copy.transform.localPosition=new Vector3(Random.Range(-2f,2f),0.8f,Random.Range(-2f,2f));
+		copy.transform.localScale=new Vector3(50,50,50);
 		show_model1.transform.localScale=Vector3.zero;
 		show_model2.transform.localScale=Vector3.zero;
 		show_model3.transform.localScale=Vector3.zero;

@@ -71,17 +71,17 @@ public class collder_scene4 : MonoBehaviour
 	{
 		if(NowNUM==DemandNUM&& FT==false)
 		{
-			int tttt=0;
+			int restored=0;
 			for(int i=0;i<oldObj.Length;i++)
 			{
 			
 				oldObj[i].position=oldObjPos[i];
 				if(oldObj[i].position==oldObjPos[i])
 				{
-					tttt++;
+					restored++;
 				}
-				print(DemandNUM+":"+tttt+":"+oldObj.Length);
-				if(DemandNUM==tttt)
+				print(DemandNUM+":"+restored+":"+oldObj.Length);
+				if(DemandNUM==restored)
 				{
 					
 					

@@ -35,13 +35,13 @@ public class move : MonoBehaviour
         }
     }
 
-    public virtual void OnTriggerEnter(Collider q)
+    public virtual void OnTriggerEnter(Collider other)
     {
-        print(q.name + ";" + T_Point_Name);
+        print(other.name + ";" + T_Point_Name);
 
         // Every waypoint's collider must carry the name T_Point_Name, and any such trigger counts,
         // in whatever order it is touched.
-        if (q.name == T_Point_Name)
+        if (other.name == T_Point_Name)
         {
             i_Num++;
 

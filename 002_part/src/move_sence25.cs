@@ -26,11 +26,11 @@ public class move_sence25 : move {
 	}
 	
 	
-	public override void OnTriggerEnter(Collider q){
-		print(q.name+";"+T_Point_Name);
+	public override void OnTriggerEnter(Collider other){
+		print(other.name+";"+T_Point_Name);
 		// Each trigger with the expected name counts one point and reports the count to the
 		// manager.
-		if(q.name== T_Point_Name){
+		if(other.name== T_Point_Name){
 			
 			i_Num ++ ;
 			if(Manger_object){

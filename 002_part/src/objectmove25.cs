@@ -9,10 +9,10 @@ public class objectmove25 : MonoBehaviour {
 
 	public GameObject home;
 
-	private Vector3 newPosition ;
-	private Vector3 newPosition1 ;
-	private Vector3 newPosition2 ;
-	private Vector3 newPosition3 ;
+	private Vector3 monStart ;
+	private Vector3 sonStart ;
+	private Vector3 heroStart ;
+	private Vector3 daughterStart ;
 
 	private bool Move,id;
 	private float mtime ;
@@ -35,10 +35,10 @@ public class objectmove25 : MonoBehaviour {
 	void  Start (){
 	
 		// Starting positions are kept so the restart button can put the family back.
-		newPosition = mon.transform.position;
-		newPosition1 = son.transform.position;
-		newPosition2 = hero.transform.position;
-		newPosition3 = daughter.transform.position;
+		monStart = mon.transform.position;
+		sonStart = son.transform.position;
+		heroStart = hero.transform.position;
+		daughterStart = daughter.transform.position;
 
 	}
 	
@@ -75,10 +75,10 @@ public class objectmove25 : MonoBehaviour {
 				
 				// Positions are restored before REST so each character stops at its starting
 				// point.
-				mon.transform.position =newPosition;
-				son.transform.position = newPosition1;
-				hero.transform.position = newPosition2;
-				daughter.transform.position = newPosition3;
+				mon.transform.position =monStart;
+				son.transform.position = sonStart;
+				hero.transform.position = heroStart;
+				daughter.transform.position = daughterStart;
 				
 
 				mon.SendMessage("REST");

@@ -27,7 +27,7 @@ public class print : MonoBehaviour
         DateTime now = DateTime.Now;
 
         // The fields are joined by dashes without zero padding, so 9:05:03 becomes -9-5-3.
-        string tm = string.Format("mygame-{0}-{1}-{2}-{3}-{4}-{5}.png",
+        string filename = string.Format("mygame-{0}-{1}-{2}-{3}-{4}-{5}.png",
             now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
 
         string cptAddr = "", readAddr = "";
@@ -38,25 +38,25 @@ public class print : MonoBehaviour
             // On iOS and Android the bare name goes to CaptureScreenshot. readAddr is only logged.
             case RuntimePlatform.IPhonePlayer:
                 {
-                    cptAddr = tm;
+                    cptAddr = filename;
 
-                    readAddr = tm;
+                    readAddr = filename;
                     break;
                 }
             case RuntimePlatform.Android:
                 {
-                    cptAddr = tm;
+                    cptAddr = filename;
 
-                    readAddr = Application.persistentDataPath + "/" + tm;
+                    readAddr = Application.persistentDataPath + "/" + filename;
                     break;
                 }
             default:
                 {
                     // On other platforms "script" is prefixed directly to the file name, with no
                     // separator.
-                    cptAddr = Application.persistentDataPath + "/script" + tm;
+                    cptAddr = Application.persistentDataPath + "/script" + filename;
 
-                    readAddr = Application.persistentDataPath + "/script" + tm;
+                    readAddr = Application.persistentDataPath + "/script" + filename;
                     break;
                 }
         }

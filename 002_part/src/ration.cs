@@ -41,8 +41,8 @@ public class ration : MonoBehaviour {
 			dist -= speed * rationQty;
 
 			ration_object.transform.Rotate(Vector3.up, dist * Time.deltaTime);
-			foreach(GameObject i in G_Butterfly){
-				i.SendMessage("bf_Fly");
+			foreach(GameObject butterfly in G_Butterfly){
+				butterfly.SendMessage("bf_Fly");
 			}
 			// Once slowed below 100 the spin stops, snapping to the start rotation when the
 			// quaternion y is within 3 of it.

@@ -16,24 +16,24 @@ public class rotation_scen5 : MonoBehaviour
 	public GameObject[] G_City;
 	void Start()
 	{
-		Color New_color1 = new Color(1, 1,1, hidden_cunt);
+		Color New_color1 = new Color(1, 1,1, hidden_alpha);
 
 		
-		Color New_color2 = new Color(1, 1,1, show_cunt);
+		Color New_color2 = new Color(1, 1,1, show_alpha);
 
 
 	
-		foreach (GameObject Ftemp in G_forest) {
-						Ftemp.renderer.material.SetColor ("_Color", New_color1);
+		foreach (GameObject forest in G_forest) {
+						forest.renderer.material.SetColor ("_Color", New_color1);
 				}
-		foreach (GameObject Ctemp in G_City) {
-			Ctemp.renderer.material.SetColor ("_Color", New_color2);
+		foreach (GameObject city in G_City) {
+			city.renderer.material.SetColor ("_Color", New_color2);
 				}
 
 		
 	}
-	float show_cunt=0;
-	float hidden_cunt=1;
+	float show_alpha=0;
+	float hidden_alpha=1;
     void Update()
     {
         mouse_pos = Input.mousePosition;
@@ -59,22 +59,22 @@ public class rotation_scen5 : MonoBehaviour
 
         	// Full fade-out takes about 3.3 s and fade-in 5 s. A value can overshoot its bound for
         	// one frame before it is clamped on the next frame.
-        	hidden_cunt=hidden_cunt>0?hidden_cunt-0.3f*Time.deltaTime:0;
-        	show_cunt=1>show_cunt?show_cunt+0.2f*Time.deltaTime:1;
+        	hidden_alpha=hidden_alpha>0?hidden_alpha-0.3f*Time.deltaTime:0;
+        	show_alpha=1>show_alpha?show_alpha+0.2f*Time.deltaTime:1;
 
 
-				Color New_color1 = new Color(1, 1,1, hidden_cunt);
+				Color New_color1 = new Color(1, 1,1, hidden_alpha);
 
 				
-				Color New_color2 = new Color(1, 1,1, show_cunt);
+				Color New_color2 = new Color(1, 1,1, show_alpha);
 
 
 			
-				foreach (GameObject Ftemp in G_forest) {
-								Ftemp.renderer.material.SetColor ("_Color", New_color1);
+				foreach (GameObject forest in G_forest) {
+								forest.renderer.material.SetColor ("_Color", New_color1);
 						}
-				foreach (GameObject Ctemp in G_City) {
-						Ctemp.renderer.material.SetColor ("_Color", New_color2);
+				foreach (GameObject city in G_City) {
+						city.renderer.material.SetColor ("_Color", New_color2);
 						}
 
         }

@@ -12,7 +12,7 @@ public class rotation_scene13 : MonoBehaviour
 		public GameObject butterfly;
 		private float dist;
 		private float dist2;
-		private int test;
+		private int flipStep;
 		
 		void Start ()
 		{
@@ -53,8 +53,8 @@ public class rotation_scene13 : MonoBehaviour
 			else if (Mathf.Abs (mouse_pos.x - mouse_Spos.x) < Mathf.Abs (mouse_pos.y - mouse_Spos.y)) 
 					{
 										// Each vertical swipe advances the step: 1 flips forward
-										// to 180, 2 turns on to 0 and resets test.
-										test ++;
+										// to 180, 2 turns on to 0 and resets flipStep.
+										flipStep ++;
 										// dist2 equal to 10 is the flag that a flip is running; it
 										// is reset to 0 when the flip ends.
 										dist2 = 10;
@@ -64,7 +64,7 @@ public class rotation_scene13 : MonoBehaviour
 			}
 				if (dist2 == 10) 
 				{
-						if (test == 1) 
+						if (flipStep == 1) 
 						{
 								ration_object.transform.Rotate (Vector3.right*90  * Time.deltaTime) ;
 								// The rotation passes through the x range 90..270 that eulerAngles
@@ -77,7 +77,7 @@ public class rotation_scene13 : MonoBehaviour
 										ration_object.transform.eulerAngles = new Vector3 (180, 0, 0);
 								}
 						} 
-						else if (test == 2) 
+						else if (flipStep == 2) 
 						{
 								ration_object.transform.Rotate (Vector3.right * 90 * Time.deltaTime);
 								
@@ -88,7 +88,7 @@ public class rotation_scene13 : MonoBehaviour
 										if (ration_object.transform.up.y > 0) 
 										{
 												ration_object.transform.eulerAngles = Vector3.zero;
-												test = 0;
+												flipStep = 0;
 												dist2 = 0;
 												bf2 = false;
 										}

@@ -25,7 +25,7 @@ public class shake : MonoBehaviour {
 	private Vector2 m_screenPos = new Vector2 () ;
 	 
 	void  Start (){
-		Move=rat=false;
+		Move=turning=false;
 		Input.multiTouchEnabled = true;
 		// Fraction of the way the running average moves toward each new sample; with the defaults
 		// 1/60 over 1 second gives about 0.0167.
@@ -68,11 +68,11 @@ public class shake : MonoBehaviour {
 			// Arrival is taken as within 0.1 units of the target point, which ends the move and
 			// starts the turn.
 			if(Mathf.Abs( Vector3.Distance(Movechar.transform.position, tragePos[tageNUM]))<0.1f){
-				rat = true;
+				turning = true;
 				Move = false;
 			}
 		}
-		if(rat){
+		if(turning){
 			// The turn counter grows at 100 per second, so a 90 entry in rAnge takes 0.9 seconds.
 			rtime += Time.deltaTime * 100f;
 			Movechar.transform.eulerAngles = new Vector3(0,-rtime*1f,0);
@@ -83,11 +83,11 @@ public class shake : MonoBehaviour {
 					print(tageNUM);
 					tageNUM ++;
 					mtime = 0f;
-					rat =false;
+					turning =false;
 					Move = true;
 				}else{
 					Move = false;
-					rat = false;
+					turning = false;
 
 
 
@@ -102,7 +102,7 @@ public class shake : MonoBehaviour {
 		butter.transform.position  = new Vector3(Mathf.Lerp(butter.transform.position.x,newPosition4.x,mtime*0.001f),Mathf.Lerp(butter.transform.position.y,newPosition4.y,mtime*0.001f),-6f);
 		
 	}
-	private bool Move ,rat,BMove;
+	private bool Move ,turning,BMove;
 	public Vector3 newPosition4;
 	public int tageNUM;
 	public int butterflyTageNUM;
