@@ -1,4 +1,4 @@
-// AR camera, tracked pages and page turns: jobs A1-A5.
+// AR camera, tracked pages and page turns.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -14,7 +14,7 @@ public class ARTests
     }
 
     [Fact]
-    public void A1_ARCameraAndEveryEmptyBehaviourAttachAndRun()
+    public void ARCameraAndEveryEmptyBehaviourAttachAndRun()
     {
         GameObject cam = ARCamera();
         cam.AddComponent<ComponentFactoryStarterBehaviour>();
@@ -47,7 +47,7 @@ public class ARTests
     }
 
     [Fact]
-    public void A2_MaskAndTurnOffActOnlyWithARCameraRunning()
+    public void MaskAndTurnOffActOnlyWithARCameraRunning()
     {
         ARCamera();
         var original = new Material((Shader)null);
@@ -73,7 +73,7 @@ public class ARTests
     }
 
     [Fact]
-    public void A2_TurnOffWordWithoutTextChildLosesOnlyItsRenderer()
+    public void TurnOffWordWithoutTextChildLosesOnlyItsRenderer()
     {
         ARCamera();
         var go = new GameObject("Word", typeof(MeshRenderer), typeof(TurnOffWordBehaviour));
@@ -91,7 +91,7 @@ public class ARTests
     }
 
     [Fact]
-    public void A3_ImageTargetShowsNamedContentWhenFoundAndHidesAllWhenLost()
+    public void ImageTargetShowsNamedContentWhenFoundAndHidesAllWhenLost()
     {
         Scene.New();
         var target = new GameObject("ImageTarget", typeof(ImageTargetBehaviour), typeof(ImageTargetTrackableEventHandler));
@@ -122,7 +122,7 @@ public class ARTests
     }
 
     [Fact]
-    public void A4_WireframeHandlerSwitchesRenderersCollidersAndWireframes()
+    public void WireframeHandlerSwitchesRenderersCollidersAndWireframes()
     {
         Scene.New();
         var target = new GameObject("Target", typeof(MarkerBehaviour), typeof(WireframeTrackableEventHandler));
@@ -166,7 +166,7 @@ public class ARTests
     [InlineData(typeof(Next14), "Scene23")]
     [InlineData(typeof(Next15), "Scene25")]
     [InlineData(typeof(Next16), "Scene6")]
-    public void A5_TappingNextLoadsItsScene(Type next, string scene)
+    public void TappingNextLoadsItsScene(Type next, string scene)
     {
         Scene.New();
         GameObject button = Scene.Box("Next", new Vector3(2, 0, 0));

@@ -1,4 +1,4 @@
-// Dragging, dropping and counting pages: jobs B5, B6, B8, B9.
+// Dragging, dropping and counting pages.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,7 +13,7 @@ public class DragTests
     }
 
     [Fact]
-    public void B9_PressedObjectMovesTowardPointerUntilRelease()
+    public void PressedObjectMovesTowardPointerUntilRelease()
     {
         Scene.New();
         GameObject piece = Scene.Box("piece", new Vector3(0, 0, 20));
@@ -44,7 +44,7 @@ public class DragTests
     [Theory]
     [InlineData(RuntimePlatform.IPhonePlayer, true)]
     [InlineData(RuntimePlatform.LinuxPlayer, false)]
-    public void B9_TouchPathOnIPhoneAndNothingOnUnlistedPlatform(RuntimePlatform platform, bool moves)
+    public void TouchPathOnIPhoneAndNothingOnUnlistedPlatform(RuntimePlatform platform, bool moves)
     {
         Scene.New().transform.position = new Vector3(0, 0, 10);
         Host.Platform = platform;
@@ -60,7 +60,7 @@ public class DragTests
     }
 
     [Fact]
-    public void B5_DraggedPiecesEnterContainerAndRewardModelsShow()
+    public void DraggedPiecesEnterContainerAndRewardModelsShow()
     {
         Camera cam = Scene.New();
         cam.transform.position = new Vector3(0, 10, 0);
@@ -110,7 +110,7 @@ public class DragTests
     }
 
     [Fact]
-    public void B5_ReleaseRestoresScale()
+    public void ReleaseRestoresScale()
     {
         Camera cam = Scene.New();
         GameObject piece = Scene.Box("piece", new Vector3(0, 0, 0));
@@ -125,7 +125,7 @@ public class DragTests
     }
 
     [Fact]
-    public void B6_PuzzlePiecesInFrameShowShapesAndSecondRoundPlaysStatus()
+    public void PuzzlePiecesInFrameShowShapesAndSecondRoundPlaysStatus()
     {
         Scene.New().transform.position = Vector3.zero;
         GameObject frame = Scene.Box("frame", new Vector3(0, 0, 5));
@@ -169,7 +169,7 @@ public class DragTests
     }
 
     [Fact]
-    public void B8_PlacedCopiesGoOnTagObjectAndRestartRespawnsThem()
+    public void PlacedCopiesGoOnTagObjectAndRestartRespawnsThem()
     {
         Scene.New();
         GameObject prefab = Host.Prefab(new GameObject("butterfly_P6", typeof(BoxCollider), typeof(ButterflyRandomFly)));

@@ -1,4 +1,4 @@
-// Flocks, animation controllers and the small motions: jobs B29-B33.
+// Flocks, animation controllers and the small motions.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,7 +6,7 @@ using Xunit;
 public class MotionTests
 {
     [Fact]
-    public void B29_FlockMembersKeepSpeedBoundsAndHeadForTarget()
+    public void FlockMembersKeepSpeedBoundsAndHeadForTarget()
     {
         Scene.New();
         var member = Host.Prefab(new GameObject("butterfly", typeof(Rigidbody), typeof(BoidFlocking)));
@@ -37,7 +37,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B30_StatusCrossFadesClipThenBackToFirst()
+    public void StatusCrossFadesClipThenBackToFirst()
     {
         Scene.New();
         Animation_Controller ac = Scene.Controller("hero");
@@ -55,7 +55,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B30_ButterflyPlaysRandomClipAtRandomSpeedAfterWait()
+    public void ButterflyPlaysRandomClipAtRandomSpeedAfterWait()
     {
         Scene.New();
         var go = new GameObject("butterfly");
@@ -80,7 +80,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B31_WandersInsideBoxAndTurnsRoundOnceOnEachExit()
+    public void WandersInsideBoxAndTurnsRoundOnceOnEachExit()
     {
         Scene.New();
         var fly = new GameObject("butterfly_P6").AddComponent<ButterflyRandomFly>();
@@ -111,7 +111,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B32_TintPulsesAlongLoopingCurveKeepingAlpha()
+    public void TintPulsesAlongLoopingCurveKeepingAlpha()
     {
         Scene.New();
         var glow = new GameObject("glow", typeof(MeshRenderer));
@@ -129,7 +129,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B33_BobEaseFaceTouchAndLoopGizmo()
+    public void BobEaseFaceTouchAndLoopGizmo()
     {
         Scene.New();
         var bob = new GameObject("s").AddComponent<s>();
@@ -163,7 +163,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B33_ShakePlaysMoveAndTapWalksPathTurningAtEachPoint()
+    public void ShakePlaysMoveAndTapWalksPathTurningAtEachPoint()
     {
         Scene.New();
         var sh = new GameObject("shake").AddComponent<shake>();
@@ -190,7 +190,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B33_SwipesPlayClipsForwardAndBack()
+    public void SwipesPlayClipsForwardAndBack()
     {
         Scene.New();
         var go = new GameObject("book");
@@ -214,7 +214,7 @@ public class MotionTests
     }
 
     [Fact]
-    public void B33_ButterflyFliesBetweenTwoTriggerPoints()
+    public void ButterflyFliesBetweenTwoTriggerPoints()
     {
         Scene.New();
         var fly = Scene.Box("butterfly", Vector3.zero).AddComponent<butterflyMove2>();

@@ -1,4 +1,4 @@
-// Virtual Painter jobs P1-P8, set up as the colouring page's scene holds them.
+// The Virtual Painter's tools, set up as the colouring page's scene holds them.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -44,7 +44,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P1_ColourPickedFromTexture_BlendsTenPercentAFrameUnderBrush()
+    public void ColourPickedFromTexture_BlendsTenPercentAFrameUnderBrush()
     {
         Page(Scene.Texture(128, Red));
         Mode(2);
@@ -60,7 +60,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P1_GradientStripReadsItsResourcesPlaceholder()
+    public void GradientStripReadsItsResourcesPlaceholder()
     {
         Page(Scene.Texture(128, Red));
         Mode(2);
@@ -69,7 +69,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P1_OtherCollidersAreIgnoredAndEdgeStrokePaintsUpToTheEdge()
+    public void OtherCollidersAreIgnoredAndEdgeStrokePaintsUpToTheEdge()
     {
         Page(Scene.Texture(128, Red));
         paint.paintTexture = new[] { Scene.Texture(64, Red) };
@@ -90,7 +90,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P2_TextureModeBlendsChosenPaintTexture()
+    public void TextureModeBlendsChosenPaintTexture()
     {
         Page();
         paint.paintTexture = new[] { Scene.Texture(64, Red), Scene.Texture(64, Color.black) };
@@ -106,7 +106,7 @@ public class PainterTests
     [InlineData(5, "_Spec")]
     [InlineData(6, "_Illum")]
     [InlineData(7, "_Detail")]
-    public void P2_MapModesBlendChosenMapIntoHitMaterial(int mode, string property)
+    public void MapModesBlendChosenMapIntoHitMaterial(int mode, string property)
     {
         Page();
         Texture2D map = Scene.Texture(32, Color.white);
@@ -124,7 +124,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P3_EraseModePaintsWhiteAndKeepsPickedColour()
+    public void EraseModePaintsWhiteAndKeepsPickedColour()
     {
         Page();
         canvas.SetPixels(Enumerable.Repeat(Color.black, 64 * 64).ToArray());
@@ -136,7 +136,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P4_SidePanelPicksBrushFromScrolledColumn()
+    public void SidePanelPicksBrushFromScrolledColumn()
     {
         Page();
         paint.brushTexture = new[] { Scene.Texture(8, Color.white), Scene.Texture(2, Color.white) };
@@ -152,7 +152,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P4_EmptyListsShowTheirNotAssignedBoxes()
+    public void EmptyListsShowTheirNotAssignedBoxes()
     {
         Page();
         paint.brushTexture = new Texture2D[0];
@@ -167,7 +167,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P5_PlayButtonPlaysTheAnimation()
+    public void PlayButtonPlaysTheAnimation()
     {
         Page();
         paint.objectPlayAnimation = new GameObject("Book");
@@ -177,7 +177,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P6_SaveTextureToFileWritesPngUnderDataPath()
+    public void SaveTextureToFileWritesPngUnderDataPath()
     {
         Page();
         canvas.SetPixel(3, 5, Red);
@@ -190,7 +190,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P7_StartReportsEachMissingPartAndPaintsNothing()
+    public void StartReportsEachMissingPartAndPaintsNothing()
     {
         Page();
         paint.objectToBePainted = null;
@@ -214,7 +214,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P7_StartAddsMeshColliderAndDisablesOtherCollider()
+    public void StartAddsMeshColliderAndDisablesOtherCollider()
     {
         Page();
         Assert.NotNull(quad.GetComponent<MeshCollider>());
@@ -230,7 +230,7 @@ public class PainterTests
     }
 
     [Fact]
-    public void P8_JumpSwitchesToRotateAndAxesTurnAndPushCamera()
+    public void JumpSwitchesToRotateAndAxesTurnAndPushCamera()
     {
         Page();
         Transform cam = Camera.main.transform;

@@ -1,4 +1,4 @@
-// Screenshots and the eraser: jobs B10, B11, B12, B28.
+// Screenshots and the eraser.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -23,7 +23,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void B10_TapCapturesScreenShowsItAndPlaysControllers()
+    public void TapCapturesScreenShowsItAndPlaysControllers()
     {
         Scene.New();
         Scene.PaintScreen();
@@ -51,7 +51,7 @@ public class ScreenTests
     [Theory]
     [InlineData(typeof(CameraController_scene27), 50, 60)]
     [InlineData(typeof(CameraController_scene272), 900, 500)]
-    public void B11_ButtonSavesScaledSquareAndShowsItOnBothPlanes(System.Type controller, float guiX, float guiY)
+    public void ButtonSavesScaledSquareAndShowsItOnBothPlanes(System.Type controller, float guiX, float guiY)
     {
         Scene.New();
         Host.ScreenWidth = 1190;
@@ -84,7 +84,7 @@ public class ScreenTests
     [Theory]
     [InlineData(RuntimePlatform.Android, "mygame-*.png")]
     [InlineData(RuntimePlatform.WindowsPlayer, "scriptmygame-*.png")]
-    public void B12_HoldingACapturesScreenshots(RuntimePlatform platform, string pattern)
+    public void HoldingACapturesScreenshots(RuntimePlatform platform, string pattern)
     {
         Scene.New();
         Host.Platform = platform;
@@ -116,7 +116,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void B28_RubbingClearsTexelsAndEndPlaysOnceEnoughAreErased()
+    public void RubbingClearsTexelsAndEndPlaysOnceEnoughAreErased()
     {
         Eraser eraser = EraserPage(out Texture2D texture, out Animation_Controller ac);
         Host.Frame();
@@ -141,7 +141,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void B28_NarrowScreenRubsWiderSquare()
+    public void NarrowScreenRubsWiderSquare()
     {
         EraserPage(out Texture2D texture, out _);
         Host.ScreenWidth = 512;

@@ -1,4 +1,4 @@
-// Turning, swiping and tapping pages: jobs B4, B7, B13, B16, B18, B19, B22, B23, B25.
+// Turning, swiping and tapping pages.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,7 +26,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B4_TapSpinsWheelSlowingAndParkedButterflyFliesTwoLegs()
+    public void TapSpinsWheelSlowingAndParkedButterflyFliesTwoLegs()
     {
         Scene.New();
         var wheel = new GameObject("ForestAll_p2").AddComponent<ration>();
@@ -59,7 +59,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B7_PressTurnsObjectAndCrossFadesForestToCity()
+    public void PressTurnsObjectAndCrossFadesForestToCity()
     {
         Scene.New();
         var page = new GameObject("house_p5").AddComponent<rotation_scen5>();
@@ -86,7 +86,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B13_DraggingPickedObjectSpinsItAndSectorSetsGroupAlpha()
+    public void DraggingPickedObjectSpinsItAndSectorSetsGroupAlpha()
     {
         Scene.New();
         var page = new GameObject("Script").AddComponent<rotation_scen8>();
@@ -115,7 +115,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B16_HorizontalDragTurnsAndVerticalSwipesFlipAndFlipBack()
+    public void HorizontalDragTurnsAndVerticalSwipesFlipAndFlipBack()
     {
         Scene.New();
         var page = new GameObject("Rotation_obj_P13").AddComponent<rotation_scene13>();
@@ -139,7 +139,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B16_SwipeFlipsAndSendsButterflyAlongItsWaypoints()
+    public void SwipeFlipsAndSendsButterflyAlongItsWaypoints()
     {
         Scene.New();
         var page = new GameObject("Rotation_obj_P13").AddComponent<rotation_13>();
@@ -167,7 +167,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B18_ButtonsLightInTurnTapsPlaySoundsAndDragTurns()
+    public void ButtonsLightInTurnTapsPlaySoundsAndDragTurns()
     {
         Scene.New();
         GameObject nose = new GameObject("noseflute_P15", typeof(AudioSource));
@@ -191,7 +191,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B19_EachFairyTapPlaysTheNextClipAndOtherTapsReplay()
+    public void EachFairyTapPlaysTheNextClipAndOtherTapsReplay()
     {
         Scene.New();
         GameObject fairy = Scene.Box("ch_fairy_P16", Vector3.zero);
@@ -216,7 +216,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B22_SeedBurstsOnlyAfterIdleAndFlowerGrowsSpinning()
+    public void SeedBurstsOnlyAfterIdleAndFlowerGrowsSpinning()
     {
         Scene.New();
         GameObject seed = Scene.Box("seed_big", Vector3.zero);
@@ -241,7 +241,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B23_SeedTapShowsItsFlowerAndHidesSeed()
+    public void SeedTapShowsItsFlowerAndHidesSeed()
     {
         Scene.New();
         var play = new GameObject("Script_P22").AddComponent<Play22>();
@@ -259,7 +259,7 @@ public class TurnTests
     }
 
     [Fact]
-    public void B25_EventObjTapPlaysStatusAndButterfliesClimbAndFall()
+    public void EventObjTapPlaysStatusAndButterfliesClimbAndFall()
     {
         Camera cam = Scene.New();
         var touch = new GameObject("touch").AddComponent<touch_obj_scene26>();

@@ -1,4 +1,4 @@
-// Walking and chasing pages: jobs B1, B2, B3, B14, B15, B17, B20, B21, B24, B26, B27.
+// Walking and chasing pages.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,7 +13,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B1_TreeTapSendsWalkerThroughWaypointsUntilChaseEnds()
+    public void TreeTapSendsWalkerThroughWaypointsUntilChaseEnds()
     {
         Scene.New();
         var p1 = new GameObject("Manager").AddComponent<Player1>();
@@ -46,7 +46,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B2_TreeTapEasesPlayerToPos1ThenNextTapToPos2()
+    public void TreeTapEasesPlayerToPos1ThenNextTapToPos2()
     {
         Scene.New();
         var mouse = new GameObject("Mouse").AddComponent<Mouse>();
@@ -72,7 +72,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B3_HoldingChasesButterflyAndReleaseFreesThem()
+    public void HoldingChasesButterflyAndReleaseFreesThem()
     {
         Scene.New();
         GameObject ground = Scene.Box("ground", new Vector3(0, -1, 0));
@@ -113,7 +113,7 @@ public class WalkTests
     [InlineData("DarkCircle01_Loop_p9", 180)]
     [InlineData("RedFlareFX_Loop_p9", 90)]
     [InlineData("RocketFire01_p9", 270)]
-    public void B14_EffectTapTurnsAndEasesPlayerThenStandby(string effect, float angle)
+    public void EffectTapTurnsAndEasesPlayerThenStandby(string effect, float angle)
     {
         Scene.New();
         var f = new GameObject("follow").AddComponent<follow>();
@@ -132,7 +132,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B15_HouseTapShakesCameraRunsPeopleAndClosesDoorThenReleasesButterfly()
+    public void HouseTapShakesCameraRunsPeopleAndClosesDoorThenReleasesButterfly()
     {
         Scene.New();
         GameObject group = Scene.Box("people", new Vector3(0, -3, 0));
@@ -164,7 +164,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B15_SnakeSegmentsTrailTheirHead()
+    public void SnakeSegmentsTrailTheirHead()
     {
         Scene.New();
         var snake = new GameObject("Snake").AddComponent<Snake>();
@@ -182,7 +182,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B17_TreeTapSendsButterfliesToEndAndBackThenHides()
+    public void TreeTapSendsButterfliesToEndAndBackThenHides()
     {
         Scene.New();
         var play = new GameObject("scr").AddComponent<Play14>();
@@ -214,7 +214,7 @@ public class WalkTests
     [InlineData(typeof(move17))]
     [InlineData(typeof(move17_2))]
     [InlineData(typeof(move18))]
-    public void B20_TerrainClickWalksPlayerAndStartsChaseUntilTrage(System.Type chaser)
+    public void TerrainClickWalksPlayerAndStartsChaseUntilTrage(System.Type chaser)
     {
         Scene.New();
         GameObject ground = Scene.Box("Terrain", new Vector3(0, -2, 0));
@@ -254,7 +254,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B20_HoveringButterfliesStayNearTheirPoints()
+    public void HoveringButterfliesStayNearTheirPoints()
     {
         Scene.New();
         var h173 = new GameObject("b173").AddComponent<move173>();
@@ -271,7 +271,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B21_BoyTapPlaysBoyAndNet()
+    public void BoyTapPlaysBoyAndNet()
     {
         Scene.New();
         GameObject boy = Actor("Boy_P19", Vector3.zero, "wave");
@@ -285,7 +285,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B24_HouseTapWalksFamilyAndRestartPutsThemBack()
+    public void HouseTapWalksFamilyAndRestartPutsThemBack()
     {
         Scene.New();
         var manager = new GameObject("manager").AddComponent<objectmove25>();
@@ -321,7 +321,7 @@ public class WalkTests
     }
 
     [Fact]
-    public void B26_ChasesItsTargetsInALoop()
+    public void ChasesItsTargetsInALoop()
     {
         Scene.New();
         var ai = new GameObject("AI").AddComponent<AI_Scene27>();
@@ -343,7 +343,7 @@ public class WalkTests
     [Theory]
     [InlineData(typeof(mouse_move2))]
     [InlineData(typeof(mouse_move3))]
-    public void B27_BoyWalksToTreeAndButterfliesMoveToTheOther(System.Type type)
+    public void BoyWalksToTreeAndButterfliesMoveToTheOther(System.Type type)
     {
         Scene.New();
         dynamic mm = new GameObject("manager").AddComponent(type);
