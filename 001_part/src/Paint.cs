@@ -669,7 +669,4 @@ public class Paint : MonoBehaviour {
 		                            brushUV_Illu );
 		baseTexture_Illu.Apply();
 	}
-	public virtual void Main () {
-		
-	}
 }
